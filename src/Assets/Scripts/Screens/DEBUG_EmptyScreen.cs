@@ -1,0 +1,7 @@
+public class DEBUG_EmptyScreen : UIScreenBase
+{
+    protected override UIMenus GetBackScreen()
+    {
+        return UIMenus.Home;
+    }
+}

@@ -1,0 +1,4 @@
+public class DMinimumBounceLevel : DSetLevel
+{
+    public int bounceTarget;
+}

@@ -1,0 +1,5 @@
+public class DSetLevel
+{
+    public string id;
+    public string prefabName;
+}

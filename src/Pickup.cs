@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class Pickup : MonoBehaviour
+{
+    public int PieceIndex { get; set; }
+    public int PickupIndex { get; set; }
+}
