@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Data.Analytics;
+using static Data.Analytics;
 
 public class SoundMusicToggle : MonoBehaviour
 {
