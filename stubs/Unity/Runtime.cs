@@ -133,6 +133,9 @@ namespace UnityEngine
         public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
         /// <summary>The device's network state; the host or a test may set it.</summary>
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
+        /// <summary>Where the game may write files: UNITY_PERSISTENT_DATA_PATH, else a folder under the temp folder.</summary>
+        public static string persistentDataPath { get; set; } = Environment.GetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH")
+            ?? Path.Combine(Path.GetTempPath(), "unity-persistent-data");
 
         /// <summary>Loads the scene the host registered for that index at the start of the next frame.</summary>
         public static AsyncOperation LoadLevelAsync(int index)
