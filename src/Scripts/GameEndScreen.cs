@@ -423,7 +423,7 @@ public class GameEndScreen : UIScreenBase
     {
         if (sucess && !Data.Iap.RemoveAds.IsPurchased)
         {
-            AdsManager.ShowInterestitialAd(true, OnInterstitialShown); // Dont want to cache an ad after each close
+            AdsManager.ShowInterestitialAd(true, OnInterstitialShown, null); // Dont want to cache an ad after each close
         }
         else
         {

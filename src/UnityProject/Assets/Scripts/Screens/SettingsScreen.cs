@@ -48,7 +48,7 @@ public class SettingsScreen : UIScreenBase
     private void OnPurchaseComplete(DIap.PurchaseState state, int error)
     {
         RefreshPurchaseState();
-        if (state == DIap.PurchaseState.Completed)
+        if (state == DIap.PurchaseState.Success)
         {
             Data.Analytics.IAP_Success.LogEvent(error, string.Empty, string.Empty, Data.Iap.RemoveAds.id + "[" + error + "]");
         }

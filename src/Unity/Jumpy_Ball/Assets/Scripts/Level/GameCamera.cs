@@ -100,7 +100,7 @@ public class GameCamera : MonoBehaviour
 		cam.orthographicSize = size;
 	}
 
-	public void UpdateCamera(LevelPiece piece)
+	public void UpdateCamera(LevelPiece piece = null)
 	{
 		lastCamPos = targetPos;
 

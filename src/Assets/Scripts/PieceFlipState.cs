@@ -1,0 +1,7 @@
+public enum PieceFlipState
+{
+    NotFlipped,
+    FlipHor,
+    FlipVert,
+    FlipBoth
+}

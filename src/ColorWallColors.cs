@@ -1,0 +1,11 @@
+public enum ColorWallColors
+{
+    Red,
+    Green,
+    Blue,
+    Yellow,
+    Magenta,
+    White,
+    Black,
+    NONE
+}

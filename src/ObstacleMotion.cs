@@ -1,0 +1,7 @@
+public enum ObstacleMotion
+{
+    DoNothing,
+    Rotate,
+    Move,
+    MoveAndRotate
+}

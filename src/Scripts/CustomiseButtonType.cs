@@ -1,0 +1,5 @@
+public enum CustomiseButtonType
+{
+	Character,
+	Theme
+}

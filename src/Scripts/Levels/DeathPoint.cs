@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public struct DeathPoint
+{
+	public int pieceIndex;
+	public Vector2 localPos;
+}

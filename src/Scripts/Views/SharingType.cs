@@ -1,0 +1,6 @@
+public enum SharingType
+{
+	Twitter,
+	Facebook,
+	Native
+}
