@@ -272,5 +272,9 @@ public enum UIMenus
     SettingsGame,
     MainShop,
     Stats,
-    Info
+    Info,
+    ModeSelect,
+    MinimumBounceLevelSelect,
+    Customise,
+    Languages
 }

@@ -1,0 +1,5 @@
+public enum Scenes
+{
+    PreGameLoader,
+    RunScene
+}

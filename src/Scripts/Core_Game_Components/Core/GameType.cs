@@ -1,0 +1,12 @@
+public enum GameType
+{
+    SetLevel,
+    CommunitySetLevel,
+    Marathon,
+    DailySetLevel,
+    DailyEndless,
+    MinimumBounces,
+    Switching,
+    Survival,
+    ColorMatch
+}
