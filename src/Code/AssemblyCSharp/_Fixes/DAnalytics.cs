@@ -16,11 +16,6 @@ public class DAnalytics
 
     public string id;
 
-    public DAnalytics()
-    {
-
-    }
-
     public DAnalytics(string id)
     {
         this.id = id;
