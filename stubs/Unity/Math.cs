@@ -3,6 +3,7 @@ using System;
 
 namespace UnityEngine
 {
+    [Serializable]
     public struct Vector2
     {
         public float x, y;
@@ -42,6 +43,7 @@ namespace UnityEngine
         public override string ToString() => $"({x:0.00}, {y:0.00})";
     }
 
+    [Serializable]
     public struct Vector3
     {
         public float x, y, z;
@@ -80,12 +82,14 @@ namespace UnityEngine
         public override string ToString() => $"({x:0.00}, {y:0.00}, {z:0.00})";
     }
 
+    [Serializable]
     public struct Vector4
     {
         public float x, y, z, w;
         public Vector4(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
     }
 
+    [Serializable]
     public struct Quaternion
     {
         public float x, y, z, w;
@@ -154,6 +158,7 @@ namespace UnityEngine
         }
     }
 
+    [Serializable]
     public struct Color
     {
         public float r, g, b, a;
@@ -178,6 +183,7 @@ namespace UnityEngine
         public override string ToString() => $"RGBA({r:0.000}, {g:0.000}, {b:0.000}, {a:0.000})";
     }
 
+    [Serializable]
     public struct Rect
     {
         public float x, y, width, height;
@@ -280,6 +286,7 @@ namespace UnityEngine
 
     public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
 
+    [Serializable]
     public struct Keyframe
     {
         public float time, value, inTangent, outTangent;
@@ -294,6 +301,7 @@ namespace UnityEngine
         public Keyframe[] keys;
         public WrapMode preWrapMode;
         public WrapMode postWrapMode;
+        public AnimationCurve() : this(new Keyframe[0]) { }
         public AnimationCurve(params Keyframe[] keys) { this.keys = keys ?? new Keyframe[0]; }
 
         /// <summary>Hermite evaluation between keys, with the curve's wrap modes outside them.</summary>
@@ -325,6 +333,7 @@ namespace UnityEngine
         }
     }
 
+    [Serializable]
     public struct LayerMask
     {
         /// <summary>The project's layer names by index; the host fills the user layers.</summary>

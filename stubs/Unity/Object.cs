@@ -108,6 +108,8 @@ namespace UnityEngine
 
         public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
 
+        /// <summary>This object's components of the type, then its children's, depth first; the object itself is always
+        /// searched, a child only when it is active or includeInactive is set.</summary>
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
             var result = new List<T>();
@@ -117,9 +119,9 @@ namespace UnityEngine
 
         static void Collect<T>(Transform t, bool includeInactive, List<T> result)
         {
-            if (!includeInactive && !t.gameObject.activeInHierarchy) return;
             result.AddRange(t.gameObject.components.OfType<T>().Where(c => !((Component)(object)c).destroyed));
-            foreach (Transform child in t.children.ToArray()) Collect(child, includeInactive, result);
+            foreach (Transform child in t.children.ToArray())
+                if (includeInactive || child.gameObject.activeSelf) Collect(child, includeInactive, result);
         }
 
         public T GetComponentInParent<T>()

@@ -71,7 +71,9 @@ namespace UnityEngine.UI
     public class Graphic : UIBehaviour
     {
         public Color color = Color.white;
-        public Material material;
+        [SerializeField] Material m_Material;
+        /// <summary>The graphic's material, a default one when none is set.</summary>
+        public Material material { get { return m_Material ?? (m_Material = new Material()); } set { m_Material = value; } }
         public RectTransform rectTransform => transform as RectTransform;
     }
 

@@ -2,7 +2,7 @@ using System;
 using DataTypes;
 
 /// <summary>The game's data sheets: each sheet is read in (Init) once, when first used.</summary>
-public static partial class Data
+public static class Data
 {
 	static T Load<T>(ref T sheet, Action<T> init) where T : class, new()
 	{
@@ -33,6 +33,7 @@ public static partial class Data
 	static SheetLinks links;
 	static SheetDailyChallenges dailyChallenges;
 	static SheetLanguages languages;
+	static SheetAudioSet audioSet;
 
 	public static SheetSetLevels SetLevels { get { return Load(ref setLevels, s => s.Init()); } }
 	public static SheetMinimumBounceLevels MinimumBounceLevels { get { return Load(ref minimumBounceLevels, s => s.Init()); } }
@@ -52,6 +53,7 @@ public static partial class Data
 	public static SheetLinks Links { get { return Load(ref links, s => s.Init()); } }
 	public static SheetDailyChallenges DailyChallenges { get { return Load(ref dailyChallenges, s => s.Init()); } }
 	public static SheetLanguages Languages { get { return Load(ref languages, s => s.Init()); } }
+	public static SheetAudioSet AudioSet { get { return Load(ref audioSet, s => s.Init()); } }
 
 	/// <summary>Every analytics event the game logs.</summary>
 	public static class Analytics
