@@ -24,7 +24,7 @@ namespace Example
             assets.smashyWallMaterialVCracked = Material("SmashyVCracked", Color.red);
 
             assets.startPiecePrefab = Piece("StartPiece", prefabs, 0, tutorial: true);
-            assets.endPiecePrefab = Piece("EndPiece", prefabs, 0);
+            assets.endPiecePrefab = Piece("EndPiece", prefabs, 0, length: PieceLength / 2);
             assets.levelPieces = new[] { Piece("Corridor", prefabs, 0), Piece("Spinner", prefabs, 30, obstacle: true), Piece("SmashGate", prefabs, 60, smashy: true) };
             assets.checkpointPrefab = Trigger<CheckPoint>("Checkpoint", prefabs, "Checkpoint", new Vector2(0.5f, 2 * HalfHeight));
             assets.finishlinePrefab = Trigger<Finishline>("Finishline", prefabs, "Finishline", new Vector2(1f, 2 * HalfHeight));
@@ -87,16 +87,16 @@ namespace Example
             return line;
         }
 
-        /// <summary>A corridor from (0,0) to (12,0), deadly walls above and below.</summary>
-        static LevelPiece Piece(string name, Transform parent, int difficultyFrom, bool tutorial = false, bool obstacle = false, bool smashy = false)
+        /// <summary>A corridor from (0,0) to (length,0), deadly walls above and below.</summary>
+        static LevelPiece Piece(string name, Transform parent, int difficultyFrom, bool tutorial = false, bool obstacle = false, bool smashy = false, float length = PieceLength)
         {
             GameObject go = Obj(name, parent);
             Transform points = Obj("Points", go.transform).transform;
             Obj("StartPoint", points).transform.localPosition = Vector3.zero;
-            Obj("EndPoint", points).transform.localPosition = new Vector3(PieceLength, 0);
+            Obj("EndPoint", points).transform.localPosition = new Vector3(length, 0);
             Transform walls = Obj("Walls", go.transform).transform;
-            Line(name + "Top", walls, "Wall", new Vector2(0, HalfHeight), new Vector2(PieceLength, HalfHeight));
-            Line(name + "Bottom", walls, "Wall", new Vector2(0, -HalfHeight), new Vector2(PieceLength, -HalfHeight));
+            Line(name + "Top", walls, "Wall", new Vector2(0, HalfHeight), new Vector2(length, HalfHeight));
+            Line(name + "Bottom", walls, "Wall", new Vector2(0, -HalfHeight), new Vector2(length, -HalfHeight));
             Transform pickups = Obj("Pickups", go.transform).transform;
             Obj("Pickup0", pickups).transform.localPosition = new Vector3(4, 2);
             Obj("Pickup1", pickups).transform.localPosition = new Vector3(8, -2);
@@ -107,13 +107,13 @@ namespace Example
             Set(piece, "piecePoints", new[] { points.GetChild(0), points.GetChild(1) });
             Set(piece, "pickups", new[] { pickups.GetChild(0), pickups.GetChild(1) });
             Set(piece, "innerBG", inner);
-            Set(piece, "pieceBounds", new Vector4(0, -HalfHeight - 1, PieceLength, HalfHeight + 1));
+            Set(piece, "pieceBounds", new Vector4(0, -HalfHeight - 1, length, HalfHeight + 1));
             piece.difficultyFrom = difficultyFrom;
             var obstacleList = new List<Obstacle>();
             if (obstacle)
             {
                 GameObject saw = Obj("Saw", obstacles, typeof(Obstacle));
-                saw.transform.localPosition = new Vector3(PieceLength / 2, 0);
+                saw.transform.localPosition = new Vector3(length / 2, 0);
                 GameObject shape = Obj("Shape", saw.transform, typeof(BoxCollider2D));
                 shape.layer = Layer("Wall");
                 shape.transform.localScale = new Vector3(3, 0.5f, 1);
@@ -126,7 +126,7 @@ namespace Example
             {
                 GameObject gate = Obj("Gate", go.transform, typeof(BoxCollider2D), typeof(MeshRenderer), typeof(SmashableWall));
                 gate.layer = Layer("SmashyWall");
-                gate.transform.localPosition = new Vector3(PieceLength / 2, 0);
+                gate.transform.localPosition = new Vector3(length / 2, 0);
                 gate.transform.localScale = new Vector3(0.5f, 2 * HalfHeight, 1);
             }
             if (tutorial) Tutorial(go.transform);

@@ -12,8 +12,11 @@ namespace Example
             host.Boot();
             Console.WriteLine(host.Execute("show"));
             string line;
-            while (!host.Quit && (line = Console.ReadLine()) != null)
+            while (!host.Quit)
             {
+                Console.Write("> ");
+                Console.Out.Flush();
+                if ((line = Console.ReadLine()) == null) break;
                 if (line.Trim().Length == 0 || line.TrimStart().StartsWith("#")) continue;
                 string output = host.Execute(line);
                 if (output.Length > 0) Console.WriteLine(output);

@@ -79,16 +79,24 @@ namespace Example
             return screen;
         }
 
+        /// <summary>Labels whose text comes from the Copy sheet in the chosen language.</summary>
+        static void Labels(Component screen, params string[] copyIds)
+        {
+            foreach (string id in copyIds)
+                Set(Ui(id, screen.transform, typeof(TextMeshProUGUI)).AddComponent<TranslationElement>(), "translationID", id);
+        }
+
         static void BuildScreens(Transform ui, Transform uiPrefabs)
         {
             HomeScreen home = MakeScreen<HomeScreen>(ui, UIMenus.Home);
+            Labels(home, "home_howToPlay", "home_moreGames");
             GameObject logo = Ui("LogoAnim", home.transform, typeof(Animation));
             logo.GetComponent<Animation>().clip = Clip("Logo", 1f);
             MainMenuLogoAnim logoAnim = logo.AddComponent<MainMenuLogoAnim>();
             Set(logoAnim, "ballTransform", Ui("LogoBall", logo.transform, typeof(Image)).transform);
             home.logoAnim = logoAnim;
 
-            MakeScreen<ModeSelectScreen>(ui, UIMenus.ModeSelect);
+            Labels(MakeScreen<ModeSelectScreen>(ui, UIMenus.ModeSelect), "mode_challangeLevels", "mode_endless", "mode_dailyChallenge", "mode_dailyEndless", "mode_minimal", "mode_survival");
 
             foreach (UIMenus menu in new[] { UIMenus.LevelSelect, UIMenus.MinimumBounceLevelSelect })
             {
@@ -116,6 +124,7 @@ namespace Example
             MakeScreen<GameEndAdsScreen>(ui, UIMenus.GameEndAds);
 
             SettingsScreen settings = MakeScreen<SettingsScreen>(ui, UIMenus.Settings);
+            Labels(settings, "settings_language", "settings_removeAds", "settings_restorePurchases", "settings_supportHelp", "settings_credits");
             Ui("SoundToggle", settings.transform).AddComponent<SoundMusicToggle>().mode = SoundMusicToggle.SoundMusicToggleMode.Sound;
             Ui("MusicToggle", settings.transform).AddComponent<SoundMusicToggle>().mode = SoundMusicToggle.SoundMusicToggleMode.Music;
 
@@ -127,6 +136,7 @@ namespace Example
             }
 
             CustomiseScreen customise = MakeScreen<CustomiseScreen>(ui, UIMenus.Customise);
+            Labels(customise, "customise_nextUnlock", "customise_points");
             customise.customiseButtonPrefab = Ui("CustomiseButton", uiPrefabs, typeof(Button), typeof(CustomiseButton)).transform;
             GameObject preview = Obj("PreviewBallController", uiPrefabs, typeof(Animator));
             preview.GetComponent<Animator>().clips.Add(Clip("bounceIn", 0.5f, (0.2f, "OnFirstbounce"), (0.5f, "OnCompelte")));
@@ -134,7 +144,7 @@ namespace Example
             preview.AddComponent<CustomisePreviewBall>().animator = preview.GetComponent<Animator>();
             customise.previewBallControllerPrefab = preview;
 
-            MakeScreen<StatsScreen>(ui, UIMenus.Stats);
+            Labels(MakeScreen<StatsScreen>(ui, UIMenus.Stats), "stats_communityStats");
         }
     }
 }

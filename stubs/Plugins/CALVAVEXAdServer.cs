@@ -1,13 +1,18 @@
 // Stand-in for CALVAVEXAdServer, the publisher's ad and daily-data service. It derives each day's challenge seeds
-// from the date (UnbiasedTime), keeps the global totals that SendTrackerData adds to (in memory, starting at 0),
-// and answers GetDataFromServer while the device is online.
+// from the date (UnbiasedTime), keeps the global totals that SendTrackerData adds to (in the JSON file named by
+// the setting CALVAVEX_TOTALS_PATH, else in memory, starting at 0), and answers GetDataFromServer while the
+// device is online.
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Text.Json;
 using UnityEngine;
 
 public static class CALVAVEXAdServer
 {
-    static readonly Dictionary<string, long> totals = new Dictionary<string, long>();
+    static readonly string totalsPath = Environment.GetEnvironmentVariable("CALVAVEX_TOTALS_PATH");
+    static readonly Dictionary<string, long> totals = totalsPath != null && File.Exists(totalsPath)
+        ? JsonSerializer.Deserialize<Dictionary<string, long>>(File.ReadAllText(totalsPath)) : new Dictionary<string, long>();
 
     public static bool DataGotFromServer { get; private set; }
 
@@ -22,6 +27,7 @@ public static class CALVAVEXAdServer
     {
         if (Application.internetReachability == NetworkReachability.NotReachable) return;
         totals[tracker] = GetTrackerTotal(tracker) + amount;
+        if (totalsPath != null) File.WriteAllText(totalsPath, JsonSerializer.Serialize(totals));
     }
 
     public static long GetTrackerTotal(string tracker) => totals.TryGetValue(tracker, out long v) ? v : 0;
