@@ -27,6 +27,8 @@ namespace Example
             CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
             CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
             UnityHost.Reset();
+            foreach (DataTypes.Leaderboards board in Data.Leaderboards) // the time boards rank the smallest first, as set in the Play console
+                if (board.id.StartsWith("DailyChallenge") || board.id.StartsWith("Community_Time_")) GooglePlayManager.Instance.smallerIsBetter.Add(board.idGooglePlay);
             WWW.baseAddress = GifUploadService.Start(Path.Combine(Application.persistentDataPath, "uploads"));
             UnityHost.RegisterScene((int)Scenes.PreGameLoader, Scene.BuildLoader);
             UnityHost.RegisterScene((int)Scenes.RunScene, Scene.BuildRun);
