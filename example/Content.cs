@@ -192,7 +192,7 @@ namespace Example
             {
                 new SetLevelPickups { pieceIndex = -1, localPos = new Vector2(4, 0) },
                 new SetLevelPickups { pieceIndex = 0, localPos = new Vector2(6, 1) },
-                new SetLevelPickups { pieceIndex = pieces, localPos = new Vector2(6, 0) },
+                new SetLevelPickups { pieceIndex = pieces, localPos = new Vector2(3, 0) },
             });
             return level;
         }
