@@ -103,6 +103,81 @@ public class LevelRulesTests
         Assert.All(Enumerable.Range(0, 300), i => Assert.InRange(D(i, 3), D(i) - 3, D(i) + 3));
     }
 
+    [Fact]
+    public void LivePiecesFollowTheBallForwardAndAreRebuiltGoingBack()
+    {
+        LevelBase level = Play(LevelCommon.LoadMarathonMode);
+        Ball ball = Glide(level, 60);
+        var first = new Dictionary<int, LevelPiece>();
+        var made = new Dictionary<int, string>();
+
+        void Check()
+        {
+            LevelPiece[] live = Field<LevelPiece[]>(level, "livePieces");
+            int at = Field<int>(level, "currentPieceIndex");
+            // Five consecutive pieces around the ball's, joined end to start, the ball on one of them, no others left.
+            Assert.Equal(Enumerable.Range(at - 2, 5), live.Select(p => p.LivePieceIndex));
+            for (int i = 1; i < live.Length; i++) Assert.Equal(live[i - 1].EndPoint, live[i].StartPoint);
+            Assert.Contains(live, p => p.IsBallWithin(ball.transform.position));
+            Assert.Equal(5, level.GetComponentsInChildren<LevelPiece>().Length);
+            // A piece index looks the same (kind, flip, place) every time it is made.
+            foreach (LevelPiece p in live)
+            {
+                string look = p.name + " " + p.transform.localScale + " " + p.StartPoint;
+                if (!made.ContainsKey(p.LivePieceIndex)) { made[p.LivePieceIndex] = look; first[p.LivePieceIndex] = p; }
+                Assert.Equal(made[p.LivePieceIndex], look);
+            }
+        }
+
+        for (int i = 0; i < 15; i++) { UnityHost.Run(0.2f); Check(); }
+        Assert.True(Field<int>(level, "currentPieceIndex") >= 12);
+        Assert.Contains(first.Values, p => p.IsHorizontalFlipped); // so flipped pieces were joined too
+
+        Glide(level, -60);
+        for (int i = 0; i < 11; i++) { UnityHost.Run(0.2f); Check(); }
+        Assert.True(Field<int>(level, "currentPieceIndex") <= 4);
+        // The pieces behind were destroyed on the way forward and made again, the same, on the way back.
+        LevelPiece[] back = Field<LevelPiece[]>(level, "livePieces");
+        Assert.All(back, p => { Assert.NotSame(first[p.LivePieceIndex], p); Assert.True(first[p.LivePieceIndex] == null); });
+    }
+
+    [Fact]
+    public void CheckpointsComeEveryFrequencyPiecesAheadOfTheLastOne()
+    {
+        LevelBase level = Play(LevelCommon.LoadMarathonMode);
+        int every = GameSettings.CheckpointFrequency;
+        // The start shows pieces -1 to 3: piece 0 is a multiple of the frequency but gets no checkpoint.
+        Assert.Empty(Checkpoints(level));
+
+        Glide(level, 60);
+        List<int> seen = WatchCheckpoints(level, () => Field<int>(level, "currentBallIndex") >= 2 * every + 2);
+        Assert.Equal(new[] { every, 2 * every }, seen);
+        Assert.Equal(2 * every, ScoreManager.GetFurthestCheckpointForMarathon());
+
+        // Going back past the checkpoint already reached does not put one there again.
+        Glide(level, -60);
+        seen = WatchCheckpoints(level, () => Field<int>(level, "currentBallIndex") <= every - 3);
+        Assert.Equal(new[] { 2 * every }, seen);
+    }
+
+    [Fact]
+    public void AFiniteLevelHasNoCheckpointInItsLastTwoPieces()
+    {
+        foreach (int length in new[] { 12, 13 })
+        {
+            LevelBase level = Play(() =>
+            {
+                LevelCommon.LoadDailyChallenge();
+                UnityEngine.Object.FindObjectOfType<ProceduralLevel>().InitProcedural(GameType.DailySetLevel, 5, length, 0, 0, 0);
+            });
+            Glide(level, 60);
+            List<int> seen = WatchCheckpoints(level, () => level.didWinLevel);
+            Assert.True(level.didWinLevel);
+            // Piece 10 is one of the last two pieces of a 12-piece level, not of a 13-piece one.
+            Assert.Equal(length == 12 ? new int[0] : new[] { GameSettings.CheckpointFrequency }, seen);
+        }
+    }
+
     // ---- helpers ----
 
     static void BuildRunScene()
