@@ -178,6 +178,62 @@ public class LevelRulesTests
         }
     }
 
+    [Fact]
+    public void SetLevelPickupsBecomeCoinsOnlyOnAWinAndOnlyOnce()
+    {
+        LevelBase level = Play(() => LevelCommon.LoadSetLevel(0));
+        string name = level.LevelName;
+        bool[] Saved() => Enumerable.Range(0, 3).Select(i => ScoreManager.IsCollectedForSetLevel(name, i)).ToArray();
+
+        // A run that takes the first two pickups and then dies on a wall.
+        Ball ball = Glide(level, 30);
+        Assert.True(RunUntil(() => ScoreManager.CurrentCoins == 2, 2f));
+        ball.ballRigidBody.velocity = new Vector2(0, 30);
+        Assert.True(RunUntil(() => level.didBallDie, 1f));
+        UnityHost.Run(2f, 0.1f);
+        Assert.Equal(0, GameSettings.CoinsCollected);
+        Assert.Equal(new[] { false, false, false }, Saved());
+
+        // A run that takes all three and crosses the finish line.
+        Replay(level);
+        Glide(level, 30);
+        Assert.True(RunUntil(() => level.didWinLevel, 3f));
+        Assert.Equal(3, GameSettings.CoinsCollected);
+        Assert.Equal(new[] { true, true, true }, Saved());
+        Assert.True(ScoreManager.IsSetLevelComplete(name));
+        // Once over the finish line a wall no longer kills.
+        int deaths = level.GetDeaths();
+        ball.ballRigidBody.velocity = new Vector2(0, 200);
+        UnityHost.Run(2f, 0.1f);
+        Assert.False(level.didBallDie);
+        Assert.Equal(deaths, level.GetDeaths());
+
+        // Winning again with the same pickups pays nothing more.
+        Replay(level);
+        Glide(level, 30);
+        Assert.True(RunUntil(() => level.didWinLevel, 3f));
+        Assert.Equal(3, GameSettings.CoinsCollected);
+    }
+
+    [Fact]
+    public void ALineUnderTheBallBouncesItAndAWallKillsIt()
+    {
+        using (var game = new Game())
+        {
+            State s = game.StartLevel(0);
+            game.DrawLine(s, s.BallX - 2, s.BallY - 1.5f, s.BallX + 2, s.BallY - 2.5f);
+            for (int i = 0; i < 20 && s.Bounces == 0; i++) s = new State(game.Do("wait 0.1", "show"));
+            Assert.Equal(1, s.Bounces);
+            // Sent off the line: up, and forward along the line's slope.
+            Assert.True(s.BallVelocityY > 0 && s.BallVelocityX > 0, s.Text);
+            Assert.Equal(0, s.Deaths);
+
+            s = new State(game.Do("wait 3", "show"));
+            Assert.Equal(1, s.Deaths);
+            Assert.Equal("GameEnd", s.Menu);
+        }
+    }
+
     // ---- helpers ----
 
     static void BuildRunScene()
