@@ -101,6 +101,8 @@ namespace Example
             foreach (UIMenus menu in new[] { UIMenus.LevelSelect, UIMenus.MinimumBounceLevelSelect })
             {
                 LevelSelectScreen select = MakeScreen<LevelSelectScreen>(ui, menu);
+                select.scrollRect = Ui("ScrollView", select.transform, typeof(ScrollRect)).GetComponent<ScrollRect>();
+                ((RectTransform)select.scrollRect.transform).sizeDelta = ((RectTransform)ui).sizeDelta;
                 GameObject gridPrefab = Ui("LevelSetGrid", uiPrefabs);
                 ((RectTransform)gridPrefab.transform).sizeDelta = new Vector2(720, 600);
                 LevelSetGrid grid = gridPrefab.AddComponent<LevelSetGrid>();
