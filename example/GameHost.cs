@@ -81,6 +81,7 @@ namespace Example
             List<Component> active = ActiveComponents(type);
             int pick = method.GetParameters().Length == 0 && arg.HasValue ? arg.Value : 0;
             if (pick >= active.Count) return "no active " + typeName;
+            if (active[pick].GetComponent<UnityEngine.UI.Button>() is UnityEngine.UI.Button button && !button.interactable) return "not interactable " + typeName;
             method.Invoke(active[pick], method.GetParameters().Length == 1 ? new object[] { arg.Value } : null);
             UnityHost.Step();
             return "";
