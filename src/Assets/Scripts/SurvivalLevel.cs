@@ -93,7 +93,7 @@ public class SurvivalLevel : LevelCommon
     {
         base.Update();
 
-        if (!IsPaused && !FrozenUntilInput)
+        if (!IsPaused && !FrozenUntilInput && !didBallDie)
         {
             ScoreManager.CurrentTime += Timers.GameDT;
             CheckObstacles();
