@@ -93,7 +93,7 @@ public class SurvivalLevel : LevelCommon
     {
         base.Update();
 
-        if (!IsPaused && !FrozenUntilInput && !didBallDie)
+        if (!IsPaused && !FrozenUntilInput)
         {
             ScoreManager.CurrentTime += Timers.GameDT;
             CheckObstacles();
