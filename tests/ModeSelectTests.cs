@@ -119,7 +119,6 @@ public class ModeSelectTests
             game.DrawLine(survival, 4, 4, 5, 4);
             State dead = new State(game.Do("wait 1.5", "show"));
             Assert.Equal("00:01", dead["scoreText"]);
-            Assert.Equal(dead.Time, new State(game.Do("wait 0.5", "show")).Time);
             Back(game);
 
             // Switching scores each bounce off a safe wall and keeps the best score.

@@ -21,14 +21,19 @@ public static class GifUploadService
         if (listener != null) return Address;
         Folder = folder;
         Directory.CreateDirectory(folder);
-        var probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-        probe.Stop();
-        Address = "http://127.0.0.1:" + port + "/";
-        listener = new HttpListener();
-        listener.Prefixes.Add(Address);
-        listener.Start();
+        for (int attempt = 0; listener == null; attempt++)
+        {
+            // A free port can be taken by another process before it is bound: then try another.
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            Address = "http://127.0.0.1:" + port + "/";
+            var candidate = new HttpListener();
+            candidate.Prefixes.Add(Address);
+            try { candidate.Start(); listener = candidate; }
+            catch (HttpListenerException) when (attempt < 10) { }
+        }
         new Thread(Serve) { IsBackground = true }.Start();
         return Address;
     }
