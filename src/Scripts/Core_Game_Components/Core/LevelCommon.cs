@@ -886,7 +886,7 @@ public abstract class LevelCommon : MonoBehaviour
 		{
 			case GameType.SetLevel:
 				// Completion => Completed Levels
-				int numCompleted = ScoreManager.GetTotalCompletedSetLevels();
+				int numCompleted = ScoreManager.GetTotalCompletedSetLevels() + (won && !ScoreManager.IsSetLevelComplete(LevelName) ? 1 : 0);
 				Data.Achievements.Finish_01.SetAchievementValue(numCompleted, false);
 				Data.Achievements.Finish_10.SetAchievementValue(numCompleted, false);
 				Data.Achievements.Finish_25.SetAchievementValue(numCompleted, false);
