@@ -114,6 +114,7 @@ sealed class Game : IDisposable
         {
             process.StandardInput.WriteLine("quit");
             if (!process.WaitForExit(10000)) process.Kill();
+            process.WaitForExit();
         }
         catch (InvalidOperationException) { }
         Assert.DoesNotContain("[Exception]", Errors.ToString());
