@@ -9,7 +9,6 @@ namespace UnityEngine
         public float x, y;
         public Vector2(float x, float y) { this.x = x; this.y = y; }
         public static Vector2 zero => new Vector2(0, 0);
-        public static Vector2 one => new Vector2(1, 1);
         public static Vector2 up => new Vector2(0, 1);
         public static Vector2 down => new Vector2(0, -1);
         public static Vector2 left => new Vector2(-1, 0);
@@ -202,7 +201,6 @@ namespace UnityEngine
         public static float Abs(float f) => Math.Abs(f);
         public static int Abs(int i) => Math.Abs(i);
         public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
-        public static float Sqrt(float f) => (float)Math.Sqrt(f);
         public static float Floor(float f) => (float)Math.Floor(f);
         public static int FloorToInt(float f) => (int)Math.Floor(f);
         public static int CeilToInt(float f) => (int)Math.Ceiling(f);
@@ -264,7 +262,6 @@ namespace UnityEngine
                 s3 = s2 * 1812433253u + 1u;
             }
         }
-        public static void InitState(int value) { seed = value; }
 
         static uint Next()
         {

@@ -152,8 +152,6 @@ namespace UnityEngine
             }
         }
 
-        public bool isActiveAndEnabled => live;
-
         /// <summary>Engine work done each frame for live behaviours (animation, particles); none by default.</summary>
         internal virtual void EngineUpdate() { }
     }

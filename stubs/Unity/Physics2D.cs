@@ -90,7 +90,6 @@ namespace UnityEngine
     public class PhysicsMaterial2D : Object
     {
         public float bounciness;
-        public float friction = 0.4f;
     }
 
     public class PhysicMaterial : Object { }
@@ -150,7 +149,7 @@ namespace UnityEngine
 
     public class BoxCollider2D : Collider2D
     {
-        public Vector2 size = Vector2.one;
+        public Vector2 size = new Vector2(1, 1);
 
         internal override bool Closest(Vector2 p, out Vector2 point, out Vector2 normal, out float distance)
         {

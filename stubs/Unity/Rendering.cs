@@ -116,12 +116,11 @@ namespace UnityEngine
         public SubEmittersModule subEmitters = new SubEmittersModule();
         public ShapeModule shape = new ShapeModule();
         public bool isPlaying { get; private set; }
-        public int particleCount { get; private set; }
 
         public void Play() { isPlaying = true; }
         public void Stop() { isPlaying = false; }
-        public void Emit(int count) { particleCount += count; }
-        public void Clear() { particleCount = 0; }
+        public void Emit(int count) { }
+        public void Clear() { }
 
         [Serializable] public class SubEmittersModule { public ParticleSystem birth0; }
         [Serializable] public class ShapeModule { public Vector3 box; }
@@ -153,7 +152,6 @@ namespace UnityEngine
 
         public static int StringToHash(string name) => name.GetHashCode();
         public void SetBool(int id, bool value) { bools[id] = value; }
-        public bool GetBool(int id) => bools.TryGetValue(id, out bool v) && v;
         public void SetTrigger(int id) { }
 
         public void Play(string stateName, int layer, float normalizedTime)
@@ -205,19 +203,15 @@ namespace UnityEngine
         public float volume = 1f;
         public bool loop;
         public bool isPlaying { get; private set; }
-        [NonSerialized] public AudioClip lastOneShot;
 
         public void Play() { isPlaying = true; }
         public void Pause() { isPlaying = false; }
         public void UnPause() { isPlaying = true; }
         public void Stop() { isPlaying = false; }
-        public void PlayOneShot(AudioClip oneShot, float volumeScale = 1f) { lastOneShot = oneShot; }
+        public void PlayOneShot(AudioClip oneShot, float volumeScale = 1f) { }
     }
 
     public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
 
-    public class TouchScreenKeyboard
-    {
-        public string text = "";
-    }
+    public class TouchScreenKeyboard { }
 }

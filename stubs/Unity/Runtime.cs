@@ -20,7 +20,6 @@ namespace UnityEngine
         public static float unscaledDeltaTime => unscaledDelta;
         public static float time { get; private set; }
         public static float unscaledTime { get; private set; }
-        public static float fixedTime { get; internal set; }
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float maximumDeltaTime { get; set; } = 1f / 3f;
         public static int frameCount { get; private set; }
@@ -37,7 +36,7 @@ namespace UnityEngine
         internal static void Reset()
         {
             timeScale = 1f;
-            time = unscaledTime = fixedTime = fixedAccumulator = frameDelta = unscaledDelta = 0f;
+            time = unscaledTime = fixedAccumulator = frameDelta = unscaledDelta = 0f;
             frameCount = 0;
         }
     }
@@ -51,7 +50,7 @@ namespace UnityEngine
         public TouchPhase phase;
     }
 
-    public enum KeyCode { None = 0, Escape = 27, Space = 32 }
+    public enum KeyCode { None = 0, Escape = 27 }
 
     public static class Input
     {
@@ -110,7 +109,7 @@ namespace UnityEngine
         public static float dpi { get; set; }
     }
 
-    public enum RuntimePlatform { OSXEditor = 0, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
+    public enum RuntimePlatform { OSXEditor = 0, WindowsEditor = 7, Android = 11 }
     public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
     public enum SystemLanguage
     {
