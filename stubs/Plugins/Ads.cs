@@ -82,7 +82,6 @@ public static class GoogleMobileAd
 
     public static bool IsInited { get; private set; }
     public static bool IsInterstitialReady { get; private set; }
-    public static int InterstitialsShown { get; private set; }
 
     public static void Init() { IsInited = true; }
     public static void SetBannersUnitID(string android, string ios, string wp8) { }
@@ -100,7 +99,6 @@ public static class GoogleMobileAd
     {
         if (!IsInterstitialReady) return;
         IsInterstitialReady = false;
-        InterstitialsShown++;
         Debug.Log("[Ads] interstitial shown");
         OnInterstitialOpened();
         OnInterstitialClosed();

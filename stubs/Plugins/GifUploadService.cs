@@ -12,14 +12,13 @@ public static class GifUploadService
 {
     static HttpListener listener;
 
-    /// <summary>The folder the uploaded files are stored in.</summary>
-    public static string Folder { get; private set; }
+    static string folder;
 
     /// <summary>Starts the service (once) and returns its address.</summary>
     public static string Start(string folder)
     {
         if (listener != null) return Address;
-        Folder = folder;
+        GifUploadService.folder = folder;
         Directory.CreateDirectory(folder);
         for (int attempt = 0; listener == null; attempt++)
         {
@@ -50,7 +49,7 @@ public static class GifUploadService
             var body = new MemoryStream();
             context.Request.InputStream.CopyTo(body);
             string id = Guid.NewGuid().ToString("N").Substring(0, 12);
-            File.WriteAllBytes(Path.Combine(Folder, id + ".gif"), FilePart(body.ToArray(), context.Request.ContentType));
+            File.WriteAllBytes(Path.Combine(folder, id + ".gif"), FilePart(body.ToArray(), context.Request.ContentType));
             byte[] answer = Encoding.UTF8.GetBytes("{\"data\":{\"id\":\"" + id + "\"}}");
             context.Response.ContentType = "application/json";
             context.Response.OutputStream.Write(answer, 0, answer.Length);

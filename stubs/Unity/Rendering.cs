@@ -10,7 +10,6 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float orthographicSize = 5f;
-        public bool orthographic = true;
 
         public float aspect => (float)Screen.width / Screen.height;
 

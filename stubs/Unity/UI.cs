@@ -13,7 +13,6 @@ namespace UnityEngine.Events
     {
         [NonSerialized] List<UnityAction> listeners = new List<UnityAction>();
         public void AddListener(UnityAction call) { listeners.Add(call); }
-        public void RemoveListener(UnityAction call) { listeners.Remove(call); }
         public void Invoke() { foreach (UnityAction a in listeners.ToArray()) a(); }
     }
 
@@ -22,7 +21,6 @@ namespace UnityEngine.Events
     {
         [NonSerialized] List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
         public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
-        public void RemoveListener(UnityAction<T0> call) { listeners.Remove(call); }
         public void Invoke(T0 arg) { foreach (UnityAction<T0> a in listeners.ToArray()) a(arg); }
     }
 }
@@ -44,7 +42,6 @@ namespace UnityEngine.EventSystems
     public class PointerEventData
     {
         public Vector2 position;
-        public Vector2 delta;
     }
 
     public interface IBeginDragHandler { void OnBeginDrag(PointerEventData eventData); }
