@@ -73,6 +73,13 @@ namespace Example
         /// <summary>Unset references that the code tests for null, left unset.</summary>
         static readonly HashSet<string> LeftUnset = new HashSet<string> { "LevelPiece.savedMesh", "LinePathMover.shapeRB", "LinePathMover.path", "Assets.GifSharePopup", "CustomisePreviewBall.ball", "CustomiseScreen.selectedBall" };
 
+        /// <summary>Labels, by Type.field, that the game hides by hiding another object of the same script: that object's field.</summary>
+        static readonly Dictionary<string, string> HiddenWith = new Dictionary<string, string>
+        {
+            { "CustomiseScreen.unlockPointsCount", "unlockPointsRoot" },
+            { "CommunityLevelButton.unlockTypeText", "lockedRoot" }, { "CommunityLevelButton.unlockProgressText", "lockedRoot" },
+        };
+
         /// <summary>Gives every unset serialized object reference of the game's scripts under the roots a blank
         /// placeholder: a child object named after the field with the component the field's type asks for
         /// (a separate inactive prefab object where the field names a prefab).</summary>
@@ -89,7 +96,7 @@ namespace Example
                     string key = f.DeclaringType.Name + "." + f.Name;
                     if (LeftUnset.Contains(key)) continue;
                     bool prefab = f.Name.ToLowerInvariant().Contains("prefab");
-                    Transform parent = prefab ? prefabHolder : c.transform;
+                    Transform parent = prefab ? prefabHolder : HiddenWith.TryGetValue(key, out string root) ? Container(c, root) : c.transform;
                     if (f.FieldType.IsArray)
                     {
                         var array = (Array)f.GetValue(c);
@@ -102,6 +109,13 @@ namespace Example
                         f.SetValue(c, Placeholder(f.FieldType, f.Name, parent, queue));
                 }
             }
+        }
+
+        /// <summary>The object in the script's field, a placeholder under the script if it is unset.</summary>
+        static Transform Container(MonoBehaviour c, string field)
+        {
+            if (!(Get(c, field) is GameObject go)) Set(c, field, go = Obj(field, c.transform));
+            return go.transform;
         }
 
         static IEnumerable<FieldInfo> SerializedObjectFields(Type type)

@@ -93,7 +93,7 @@ namespace Example
         static List<Component> ActiveComponents(Type type)
         {
             var all = UnityHost.SceneRoots.SelectMany(r => r.GetComponentsInChildren<Component>()).Where(c => type.IsInstanceOfType(c)
-                && (!(c is Behaviour b) || b.enabled)).ToList();
+                && c.gameObject.activeInHierarchy && (!(c is Behaviour b) || b.enabled)).ToList();
             Transform screen = MonoSingleton<UIScreenManager>.IsInstantiated && UIScreenManager.GetMenu(UIScreenManager.CurrentMenu) != null
                 ? UIScreenManager.CurrentScreen.transform : null;
             return all.OrderBy(c => screen != null && IsUnder(c.transform, screen) ? 0 : 1).ToList();
