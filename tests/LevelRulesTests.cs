@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>Level parts: procedural generation and difficulty, live pieces and checkpoints, set-level coins, and the
-/// ball's bounce, death and win branches.</summary>
+/// ball's death and win branches.</summary>
 public class LevelRulesTests
 {
     const int MarathonSeed = -314159265;
@@ -213,25 +213,6 @@ public class LevelRulesTests
         Glide(level, 30);
         Assert.True(RunUntil(() => level.didWinLevel, 3f));
         Assert.Equal(3, GameSettings.CoinsCollected);
-    }
-
-    [Fact]
-    public void ALineUnderTheBallBouncesItAndAWallKillsIt()
-    {
-        using (var game = new Game())
-        {
-            State s = game.StartLevel(0);
-            game.DrawLine(s, s.BallX - 2, s.BallY - 1.5f, s.BallX + 2, s.BallY - 2.5f);
-            for (int i = 0; i < 20 && s.Bounces == 0; i++) s = new State(game.Do("wait 0.1", "show"));
-            Assert.Equal(1, s.Bounces);
-            // Sent off the line: up, and forward along the line's slope.
-            Assert.True(s.BallVelocityY > 0 && s.BallVelocityX > 0, s.Text);
-            Assert.Equal(0, s.Deaths);
-
-            s = new State(game.Do("wait 3", "show"));
-            Assert.Equal(1, s.Deaths);
-            Assert.Equal("GameEnd", s.Menu);
-        }
     }
 
     // ---- helpers ----

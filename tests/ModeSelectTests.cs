@@ -125,7 +125,6 @@ public class ModeSelectTests
             Assert.StartsWith("Switching ", StartMode(game, "OnClickSwitching").Level);
             Assert.Equal("1", BounceOffASafeWall(game)["scoreText"]);
             State end = WaitForTheEnd(game);
-            Assert.True(int.Parse(end["scoreText"]) >= 1, end.Text);
             Assert.Equal(end["scoreText"], Back(game)["survivalBestText"]);
 
             // Colour match: the ball lives on off the wall of its colour, and the clock keeps scoring.

@@ -6,7 +6,6 @@ using UnityEngine;
 
 public class SupersonicError
 {
-    public string description;
 }
 
 public class SupersonicPlacement
@@ -27,7 +26,7 @@ public static class SupersonicEvents
 
     internal static void InitDone(bool ok)
     {
-        if (ok) onRewardedVideoInitSuccessEvent(); else onRewardedVideoInitFailEvent(new SupersonicError { description = "offline" });
+        if (ok) onRewardedVideoInitSuccessEvent(); else onRewardedVideoInitFailEvent(new SupersonicError());
         onVideoAvailabilityChangedEvent(ok);
     }
 

@@ -1,6 +1,6 @@
 // Stand-in for the Android in-app billing SDK (AndroidInAppPurchaseManager and its templates). Nothing is paid
-// here: every purchase answers unpaid (response 1, user cancelled), unless a test's own call to MarkPaid says
-// that product's next purchase is paid. The store answers setup and product details while the device is online.
+// here: every purchase answers unpaid (response 1, user cancelled). The store answers setup and product details
+// while the device is online.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -54,7 +54,6 @@ public class AndroidInAppPurchaseManager
     public static AndroidInAppPurchaseManager Client { get; private set; } = new AndroidInAppPurchaseManager();
 
     readonly List<string> skus = new List<string>();
-    readonly HashSet<string> paid = new HashSet<string>();
     bool connected;
 
     public GoogleInventory Inventory { get; } = new GoogleInventory();
@@ -88,16 +87,7 @@ public class AndroidInAppPurchaseManager
             {
                 ActionProductPurchased(new BillingResult(3, "Billing service unavailable", purchase));
             }
-            else if (paid.Remove(sku))
-            {
-                purchase.State = GooglePurchaseState.PURCHASED;
-                Inventory.purchases[sku] = purchase;
-                ActionProductPurchased(new BillingResult(0, "Purchased", purchase));
-            }
             else ActionProductPurchased(new BillingResult(1, "User cancelled: not paid", purchase));
         });
     }
-
-    /// <summary>For tests only: the next purchase of this product is paid.</summary>
-    public void MarkPaid(string sku) { paid.Add(sku); }
 }

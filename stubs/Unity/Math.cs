@@ -165,7 +165,6 @@ namespace UnityEngine
         public static Color white => new Color(1, 1, 1);
         public static Color black => new Color(0, 0, 0);
         public static Color red => new Color(1, 0, 0);
-        public static Color green => new Color(0, 1, 0);
         public static Color blue => new Color(0, 0, 1);
         public static Color yellow => new Color(1, 0.92156863f, 0.015686275f);
         public static Color magenta => new Color(1, 0, 1);
@@ -187,9 +186,7 @@ namespace UnityEngine
     {
         public float x, y, width, height;
         public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
-        public float xMin => x;
         public float yMin => y;
-        public float xMax => x + width;
         public float yMax => y + height;
     }
 

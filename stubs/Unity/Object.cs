@@ -303,7 +303,6 @@ namespace UnityEngine
         }
         public Transform FindChild(string path) => Find(path);
 
-        public int GetSiblingIndex() => parentTransform == null ? 0 : parentTransform.children.IndexOf(this);
         public void SetSiblingIndex(int index)
         {
             if (parentTransform == null) return;
