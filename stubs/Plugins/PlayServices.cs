@@ -1,9 +1,12 @@
 // Stand-in for the Google Play services plugin (GooglePlayConnection, GooglePlayManager, GooglePlusAPI): sign-in,
 // achievements and leaderboards kept in memory on this machine. Signing in succeeds while the device is online.
-// A leaderboard keeps the player's best score: the larger, or the smaller for the ids in smallerIsBetter (set up
-// as the Play console would).
+// A leaderboard keeps every score the player submits with the day (UnbiasedTime) it was submitted on; its top score
+// is the best of them, the larger or the smaller for the ids in smallerIsBetter (set up as the Play console would):
+// of all time, or of the current day's only for today's time span. With no other players here, the friends
+// collection holds the player's own scores, as the global one does.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 public enum GPConnectionState { STATE_UNCONFIGURED, STATE_DISCONNECTED, STATE_CONNECTING, STATE_CONNECTED }
@@ -40,6 +43,10 @@ public class GP_LeaderboardResult
     public bool IsSucceeded;
 }
 
+public enum GP_TimeSpan { ALL_TIME, TODAY }
+
+public enum GP_CollectionType { GLOBAL, FRIENDS }
+
 public class GPScore
 {
     public string PlayerName;
@@ -52,7 +59,7 @@ public class GooglePlayManager
     public static GooglePlayManager Instance { get; } = new GooglePlayManager();
 
     public readonly HashSet<string> smallerIsBetter = new HashSet<string>();
-    public readonly Dictionary<string, long> bestScores = new Dictionary<string, long>();
+    public readonly List<(string leaderboardId, DateTime day, long score)> scores = new List<(string, DateTime, long)>();
     public readonly Dictionary<string, int> achievementSteps = new Dictionary<string, int>();
     public readonly HashSet<string> unlockedAchievements = new HashSet<string>();
     public string playerName = "Player";
@@ -62,18 +69,18 @@ public class GooglePlayManager
     public void SubmitScoreById(string leaderboardId, long score)
     {
         bool ok = Connected;
-        if (ok)
-        {
-            bool smaller = smallerIsBetter.Contains(leaderboardId);
-            if (!bestScores.TryGetValue(leaderboardId, out long best) || (smaller ? score < best : score > best))
-                bestScores[leaderboardId] = score;
-        }
+        if (ok) scores.Add((leaderboardId, UnbiasedTime.Instance.Now().Date, score));
         ActionScoreSubmited(new GP_LeaderboardResult { LeaderboardId = leaderboardId, IsSucceeded = ok });
     }
 
-    /// <summary>The best score on the board, or null when there is none or the player is signed out.</summary>
-    public GPScore GetTopScore(string leaderboardId) =>
-        Connected && bestScores.TryGetValue(leaderboardId, out long s) ? new GPScore { PlayerName = playerName, Score = s } : null;
+    /// <summary>The best score on the board in the time span, or null when there is none or the player is signed out.</summary>
+    public GPScore GetTopScore(string leaderboardId, GP_TimeSpan span, GP_CollectionType collection)
+    {
+        DateTime today = UnbiasedTime.Instance.Now().Date;
+        List<long> board = scores.Where(s => s.leaderboardId == leaderboardId && (span == GP_TimeSpan.ALL_TIME || s.day == today)).Select(s => s.score).ToList();
+        if (!Connected || board.Count == 0) return null;
+        return new GPScore { PlayerName = playerName, Score = smallerIsBetter.Contains(leaderboardId) ? board.Min() : board.Max() };
+    }
 
     public void UnlockAchievementById(string achievementId)
     {
@@ -89,9 +96,9 @@ public class GooglePlayManager
 
     public void ShowAchievementsUI() { Console.WriteLine("[Play services] achievements: " + string.Join(", ", unlockedAchievements)); }
     public void ShowLeaderBoardsUI() { Console.WriteLine("[Play services] leaderboards"); }
-    public void ShowLeaderBoardById(string leaderboardId)
+    public void ShowLeaderBoardById(string leaderboardId, GP_TimeSpan span)
     {
-        GPScore top = GetTopScore(leaderboardId);
+        GPScore top = GetTopScore(leaderboardId, span, GP_CollectionType.GLOBAL);
         Console.WriteLine("[Play services] leaderboard " + leaderboardId + ": " + (top == null ? "no score" : top.PlayerName + " " + top.Score));
     }
 }

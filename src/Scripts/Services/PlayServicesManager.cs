@@ -59,7 +59,7 @@ public static class PlayServicesManager
         if (!IsConnected && !connectIfNeeded)
             return;
 
-        Connect(success => { if (success) GooglePlayManager.Instance.ShowLeaderBoardById(leaderboardId); });
+        Connect(success => { if (success) GooglePlayManager.Instance.ShowLeaderBoardById(leaderboardId, daily ? GP_TimeSpan.TODAY : GP_TimeSpan.ALL_TIME); });
     }
 
     public static void GetTopScore(Action<string, long> gotTopScore, string leaderboardId, bool daily, bool friendsOnly)
@@ -67,7 +67,8 @@ public static class PlayServicesManager
         if (gotTopScore == null)
             return;
 
-        GPScore top = GooglePlayManager.Instance.GetTopScore(leaderboardId);
+        GPScore top = GooglePlayManager.Instance.GetTopScore(leaderboardId, daily ? GP_TimeSpan.TODAY : GP_TimeSpan.ALL_TIME,
+            friendsOnly ? GP_CollectionType.FRIENDS : GP_CollectionType.GLOBAL);
         if (top == null)
             gotTopScore(null, -1);
         else
