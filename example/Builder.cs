@@ -78,6 +78,10 @@ namespace Example
         {
             { "CustomiseScreen.unlockPointsCount", "unlockPointsRoot" },
             { "CommunityLevelButton.unlockTypeText", "lockedRoot" }, { "CommunityLevelButton.unlockProgressText", "lockedRoot" },
+            { "CommunityLevelButton.completedTime", "completedContainer" }, { "CommunityLevelButton.completedTimeMS", "completedContainer" },
+            { "LevelButton.lockedLevelNumber", "lockedRoot" }, { "LevelButton.unplayedLevelNumber", "unplayedRoot" }, { "LevelButton.playedLevelNumber", "playedRoot" },
+            { "ModeSelectScreen.marathonLockedText", "marathonLocked" }, { "ModeSelectScreen.dailyLockedText", "dailyLocked" },
+            { "ModeSelectScreen.dailyEndlessLockedText", "dailyEndlessLocked" }, { "ModeSelectScreen.minimalLockedText", "minimalLocked" },
         };
 
         /// <summary>Gives every unset serialized object reference of the game's scripts under the roots a blank

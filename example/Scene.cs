@@ -103,6 +103,10 @@ namespace Example
                 LevelSelectScreen select = MakeScreen<LevelSelectScreen>(ui, menu);
                 select.scrollRect = Ui("ScrollView", select.transform, typeof(ScrollRect)).GetComponent<ScrollRect>();
                 ((RectTransform)select.scrollRect.transform).sizeDelta = ((RectTransform)ui).sizeDelta;
+                select.scrollContainer = (RectTransform)Ui("Content", select.scrollRect.transform).transform;
+                select.scrollRect.content = select.scrollContainer;
+                select.scrollRect.vertical = false;
+                select.scrollRect.onValueChanged.AddListener(select.ScrollRectChanged);
                 GameObject gridPrefab = Ui("LevelSetGrid", uiPrefabs);
                 ((RectTransform)gridPrefab.transform).sizeDelta = new Vector2(720, 600);
                 LevelSetGrid grid = gridPrefab.AddComponent<LevelSetGrid>();

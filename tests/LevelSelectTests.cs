@@ -62,8 +62,8 @@ public class LevelSelectTests
         return game;
     }
 
-    /// <summary>The level-select screen scrolled to the community levels (as after playing one), with the server's
-    /// global totals short of each community level's cost by the given amount.</summary>
+    /// <summary>The level-select screen from a save with no community level played, dragged sideways to the community
+    /// levels, with the server's global totals short of each community level's cost by the given amount.</summary>
     static Game CommunityLevels(long shortBy)
     {
         string totals = Path.Combine(Path.GetTempPath(), "omb-totals-" + Path.GetRandomFileName() + ".json");
@@ -73,8 +73,10 @@ public class LevelSelectTests
             TotalDeaths = Data.CommunityLevels.CitySkyline.unlockCost - shortBy,
             TotalBounces = Data.CommunityLevels.DeepBlueSea.unlockCost - shortBy,
         }));
-        var game = new Game(ModeSelectTests.PrefsFile(new[] { ("last_played", "int", "0"), ("last_community", "int", "1") }), totals);
+        var game = new Game(null, totals);
         game.Do("tap HomeScreen.OnClickPlay", "wait 1.2", "tap ModeSelectScreen.OnClickSetLevels", "wait 1.2");
+        Assert.Equal("no active CommunityLevelButton", game.Do("tap CommunityLevelButton.OnClick"));
+        for (int drag = 0; drag < 7; drag++) game.Do("touch 1100 360", "move 100 360", "release");
         return game;
     }
 }

@@ -1,7 +1,9 @@
 // Stand-in for Unity's UI, events and TextMesh Pro: components that hold their values and draw nothing. A button
-// keeps its onClick listeners, an event calls them in order, an EventSystem marks the UI as able to take input.
+// keeps its onClick listeners, an event calls them in order, an EventSystem marks the UI as able to take input and
+// sends a finger's drag to the drag handler, a ScrollRect moves its content with the finger.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine.Events
 {
@@ -37,11 +39,47 @@ namespace UnityEngine.EventSystems
         public static EventSystem current { get; private set; }
         void OnEnable() { current = this; }
         void OnDisable() { if (current == this) current = null; }
+
+        [NonSerialized] PointerEventData pointer;
+        [NonSerialized] MonoBehaviour dragTarget;
+        [NonSerialized] bool dragging;
+
+        /// <summary>Sends the first finger's drag as Unity's input module does: begin on its first move, then a drag with
+        /// the move's delta on each move, end on release. Unity raycasts for the handler under the finger; here the
+        /// enabled, active drag handler in front (the last in scene order) takes it.</summary>
+        void Update()
+        {
+            if (Input.touchCount == 0) return;
+            Touch touch = Input.GetTouch(0);
+            if (touch.phase == TouchPhase.Began)
+            {
+                pointer = new PointerEventData { position = touch.position };
+                dragTarget = UnityHost.SceneRoots.SelectMany(r => r.GetComponentsInChildren<MonoBehaviour>()).LastOrDefault(m => m is IDragHandler && m.live);
+                dragging = false;
+            }
+            else if (dragTarget == null) return;
+            else if (touch.phase == TouchPhase.Moved)
+            {
+                pointer.delta = touch.position - pointer.position;
+                pointer.position = touch.position;
+                if (!dragging) Send<IBeginDragHandler>(h => h.OnBeginDrag(pointer));
+                dragging = true;
+                Send<IDragHandler>(h => h.OnDrag(pointer));
+            }
+            else if (touch.phase == TouchPhase.Ended)
+            {
+                if (dragging) Send<IEndDragHandler>(h => h.OnEndDrag(pointer));
+                dragTarget = null;
+            }
+        }
+
+        void Send<T>(Action<T> send) { if (dragTarget is T handler && dragTarget.live) send(handler); }
     }
 
     public class PointerEventData
     {
         public Vector2 position;
+        public Vector2 delta;
     }
 
     public interface IBeginDragHandler { void OnBeginDrag(PointerEventData eventData); }
@@ -115,15 +153,40 @@ namespace UnityEngine.UI
         public float value { get { return sliderValue; } set { sliderValue = value; onValueChanged.Invoke(value); } }
     }
 
-    public class ScrollRect : UIBehaviour
+    public class ScrollRect : UIBehaviour, IBeginDragHandler, IDragHandler, IEndDragHandler, IScrollHandler
     {
         [Serializable] public class ScrollRectEvent : UnityEvent<Vector2> { }
+        public RectTransform content;
+        public bool horizontal = true;
+        public bool vertical = true;
         public Vector2 velocity;
         public ScrollRectEvent onValueChanged = new ScrollRectEvent();
-        public void OnBeginDrag(PointerEventData data) { }
-        public void OnDrag(PointerEventData data) { }
-        public void OnEndDrag(PointerEventData data) { }
+        [NonSerialized] bool dragging;
+        [NonSerialized] Vector2 prevPosition;
+
+        public void OnBeginDrag(PointerEventData data) { dragging = live; }
+
+        /// <summary>While enabled and dragged, moves the content with the finger along the axes the view allows.</summary>
+        public void OnDrag(PointerEventData data)
+        {
+            if (!dragging || !live || content == null) return;
+            content.anchoredPosition += new Vector2(horizontal ? data.delta.x : 0, vertical ? data.delta.y : 0);
+        }
+
+        public void OnEndDrag(PointerEventData data) { dragging = false; }
         public void OnScroll(PointerEventData data) { }
+
+        /// <summary>As Unity's, raises onValueChanged with the normalized position in the frame the content moved.</summary>
+        void LateUpdate()
+        {
+            if (content == null || content.anchoredPosition == prevPosition) return;
+            prevPosition = content.anchoredPosition;
+            Rect view = ((RectTransform)transform).rect, c = content.rect;
+            onValueChanged.Invoke(new Vector2(Normalized(view.x, view.width, prevPosition.x + c.x, c.width), Normalized(view.y, view.height, prevPosition.y + c.y, c.height)));
+        }
+
+        static float Normalized(float viewMin, float viewSize, float contentMin, float contentSize) =>
+            contentSize <= viewSize ? (viewMin > contentMin ? 1 : 0) : (viewMin - contentMin) / (contentSize - viewSize);
     }
 }
 
