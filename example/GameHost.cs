@@ -59,7 +59,7 @@ namespace Example
                     default: return "unknown command " + words[0];
                 }
             }
-            catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException)
+            catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is OverflowException)
             {
                 return "bad command: " + line;
             }
@@ -74,15 +74,16 @@ namespace Example
         string Tap(string target, int? arg)
         {
             int dot = target.LastIndexOf('.');
+            if (dot < 0) throw new FormatException("no dot in " + target);
             string typeName = target.Substring(0, dot), methodName = target.Substring(dot + 1);
             Type type = typeof(LevelCommon).Assembly.GetTypes().FirstOrDefault(t => t.Name == typeName);
             if (type == null) return "no type " + typeName;
             MethodInfo method = type.GetMethods(BindingFlags.Public | BindingFlags.Instance).FirstOrDefault(m => m.Name == methodName
-                && m.GetParameters().Length == (arg.HasValue && m.GetParameters().Length == 1 ? 1 : 0));
+                && m.GetParameters().Length == (arg.HasValue && m.GetParameters().Length == 1 && m.GetParameters()[0].ParameterType == typeof(int) ? 1 : 0));
             if (method == null) return "no method " + target;
             List<Component> active = ActiveComponents(type);
             int pick = method.GetParameters().Length == 0 && arg.HasValue ? arg.Value : 0;
-            if (pick >= active.Count) return "no active " + typeName;
+            if (pick < 0 || pick >= active.Count) return "no active " + typeName;
             if (active[pick].GetComponent<UnityEngine.UI.Button>() is UnityEngine.UI.Button button && !button.interactable) return "not interactable " + typeName;
             method.Invoke(active[pick], method.GetParameters().Length == 1 ? new object[] { arg.Value } : null);
             UnityHost.Step();

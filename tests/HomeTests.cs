@@ -10,6 +10,13 @@ public class HomeTests
         Assert.Equal("Home", home.Menu);
         Assert.Equal("none", home.Level);
         Assert.Equal("HOW TO PLAY", home["home_howToPlay"]);
+
+        // A tap the host can't carry out is answered, and the host runs on.
+        Assert.Equal("bad command: tap HomeScreen", game.Do("tap HomeScreen"));
+        Assert.Equal("no active HomeScreen", game.Do("tap HomeScreen.OnClickPlay -1"));
+        Assert.Equal("bad command: tap HomeScreen.OnClickPlay 99999999999", game.Do("tap HomeScreen.OnClickPlay 99999999999"));
+        Assert.Equal("no method HomeScreen.SetScreenDirection", game.Do("tap HomeScreen.SetScreenDirection 1"));
+        Assert.Equal("Home", game.Show().Menu);
     }
 
     [Fact]
