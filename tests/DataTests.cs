@@ -38,4 +38,15 @@ public class DataTests
         // Between keys the decoded tangents shape it: 0.125 * 2.387419 + 0.5.
         Assert.Equal(0.7984f, Data.Curves.PulsingButton.GetCurve("Scale").Evaluate(0.5f), 3);
     }
+
+    [Fact]
+    public void ClearingPickupsDeletesEveryStoredSlot()
+    {
+        Prefs.Fresh();
+        ScoreManager.LoadDailyPickups();
+        ScoreManager.PickupCollected(3, 1); // stored in slot 3, slot 0 empty
+        ScoreManager.ClearDailyPickups();
+        ScoreManager.LoadDailyPickups();
+        Assert.Empty(ScoreManager.GetCurrentPickupPoints());
+    }
 }

@@ -678,8 +678,6 @@ public static class ScoreManager
         GameSettings.DeletePref(("pp_" + id + "_idx") + i.ToString("000"));
         GameSettings.DeletePref("pp_" + id + "_flg" + i.ToString("000"));
       }
-      else
-        break;
     }
     GameSettings.DeletePref("pp_" + id + "_index");
   }
