@@ -44,8 +44,10 @@ public class ModeSelectTests
         // As after playing yesterday: yesterday's seeds with yesterday's scores.
         string prefs = PrefsFile(Completed(GameSettings.LevelsToUnlockDailyEndless),
             ("lastDailySeed", "int", "1"), ("daily_played", "int", "1"), ("daily_done", "int", "1"), ("daily_time", "float", "42.5"),
-            ("lastDailyEndlessSeed", "int", "2"), ("dailyEndless_played", "int", "1"), ("dailyEndless_dist", "float", "9.9"));
+            ("lastDailyEndlessSeed", "int", "2"), ("dailyEndless_played", "int", "1"), ("dailyEndless_dist", "float", "9.9"),
+            ("pp_Daily_idx049", "int", "49"), ("pp_Daily_flg049", "int", "1"), ("pp_DailyEndless_idx049", "int", "49"), ("pp_DailyEndless_flg049", "int", "1"));
         var (newDay, played, today) = PlayTheDailies(prefs);
+        Assert.DoesNotContain("_idx049", File.ReadAllText(prefs)); // yesterday's pickups go with its scores
         Assert.Null(newDay["dailyTimeText"]);
         Assert.Null(newDay["dailyEndlessDistanceText"]);
         Assert.NotNull(today["dailyTimeText"]);

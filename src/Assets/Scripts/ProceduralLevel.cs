@@ -328,6 +328,7 @@ public class ProceduralLevel : LevelBase
         if (CALVAVEXAdServer.DataGotFromServer && GameSettings.LastDailyChallengeSeed != GameSettings.DailyChallengeSeed)
         {
             ScoreManager.ResetDaily();
+            ScoreManager.ClearDailyPickups();
             DeathPointManager.ClearDailyDeaths();
             GameSettings.LastDailyChallengeSeed = GameSettings.DailyChallengeSeed;
         }
@@ -340,6 +341,7 @@ public class ProceduralLevel : LevelBase
         if (CALVAVEXAdServer.DataGotFromServer && GameSettings.LastDailyEndlessSeed != GameSettings.DailyEndlessSeed)
         {
             ScoreManager.ResetDailyEndless();
+            ScoreManager.ClearDailyEndlessPickups();
             DeathPointManager.ClearDailyEndlessDeaths();
             GameSettings.LastDailyEndlessSeed = GameSettings.DailyEndlessSeed;
         }
