@@ -1,3 +1,4 @@
+using System.Globalization;
 using Xunit;
 
 public class DataTests
@@ -37,6 +38,18 @@ public class DataTests
     {
         // Between keys the decoded tangents shape it: 0.125 * 2.387419 + 0.5.
         Assert.Equal(0.7984f, Data.Curves.PulsingButton.GetCurve("Scale").Evaluate(0.5f), 3);
+
+        // The same on a device whose numbers take a decimal comma, and written back as read.
+        string data = Data.Curves.PulsingButton.data;
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        try
+        {
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            var curve = new DataTypes.Curves("PulsingButton", new[] { "Scale" }, 0.75f, 1, 0f, data);
+            Assert.Equal(0.7984f, curve.GetCurve("Scale").Evaluate(0.5f), 3);
+            Assert.Equal(data, curve.data);
+        }
+        finally { CultureInfo.CurrentCulture = culture; }
     }
 
     [Fact]

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 // This exists because we wanted to serialize preWrapMode and postWrapMode for animation curves
@@ -71,10 +72,10 @@ public class DAnimationCurve
 
         for (int j = 0; j < count; ++j)
         {
-            float time = float.Parse(allKeys[i++]);
-            float val = float.Parse(allKeys[i++]);
-            float inT = float.Parse(allKeys[i++]);
-            float outT = float.Parse(allKeys[i++]);
+            float time = float.Parse(allKeys[i++], CultureInfo.InvariantCulture);
+            float val = float.Parse(allKeys[i++], CultureInfo.InvariantCulture);
+            float inT = float.Parse(allKeys[i++], CultureInfo.InvariantCulture);
+            float outT = float.Parse(allKeys[i++], CultureInfo.InvariantCulture);
 
             kfs[j] = new Keyframe(time, val, inT, outT);
         }
@@ -95,10 +96,10 @@ public class DAnimationCurve
         string key = curve.keys.Length.ToString();
         foreach (var kf in curve.keys)
         {
-            key += encodingSplitChar.ToString() + kf.time;
-            key += encodingSplitChar.ToString() + kf.value;
-            key += encodingSplitChar.ToString() + kf.inTangent;
-            key += encodingSplitChar.ToString() + kf.outTangent;
+            key += encodingSplitChar.ToString() + kf.time.ToString(CultureInfo.InvariantCulture);
+            key += encodingSplitChar.ToString() + kf.value.ToString(CultureInfo.InvariantCulture);
+            key += encodingSplitChar.ToString() + kf.inTangent.ToString(CultureInfo.InvariantCulture);
+            key += encodingSplitChar.ToString() + kf.outTangent.ToString(CultureInfo.InvariantCulture);
         }
 
         key += encodingSplitChar.ToString() + (int)curve.preWrapMode;
