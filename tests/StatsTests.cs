@@ -24,6 +24,9 @@ public class StatsTests
         game.Do("tap GameEndScreen.OnClickReplay", "wait 1.5");
         State end = game.PlayToTheEnd();
         Assert.Equal(("GameEnd", 1), (end.Menu, end.Deaths));
+        // The win counts in no death achievement: one death, and the streak of short deaths ends.
+        Assert.Contains("\"achievement_Die_5\":[\"int\",\"1\"]", File.ReadAllText(game.PrefsPath));
+        Assert.Contains("\"achievement_Under10\":[\"int\",\"0\"]", File.ReadAllText(game.PrefsPath));
         game.Do("tap GameEndScreen.OnClickHome", "wait 1.5");
 
         s = new State(game.Do("tap HomeScreen.OnClickStats", "wait 1.2", "show"));

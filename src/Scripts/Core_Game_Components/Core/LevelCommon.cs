@@ -941,11 +941,14 @@ public abstract class LevelCommon : MonoBehaviour
 		}
 
 		// General Achievements
-		Data.Achievements.Die_5.IncrementAchievement(1);
-		Data.Achievements.Die_50.IncrementAchievement(1);
-		Data.Achievements.Die_100.IncrementAchievement(1);
-		Data.Achievements.Die_1000.IncrementAchievement(1);
-		if (ScoreManager.DistanceSinceRestart < 10.0f)
+		if (didBallDie)
+		{
+			Data.Achievements.Die_5.IncrementAchievement(1);
+			Data.Achievements.Die_50.IncrementAchievement(1);
+			Data.Achievements.Die_100.IncrementAchievement(1);
+			Data.Achievements.Die_1000.IncrementAchievement(1);
+		}
+		if (didBallDie && ScoreManager.DistanceSinceRestart < 10.0f)
 		{
 			Data.Achievements.Under10.IncrementAchievement(1);
 		}
