@@ -27,13 +27,13 @@ public class Ball : BallAnimation
 
     ParticleSystem bounceParticles;
 
-    static int layerPlayerLine = LayerMask.NameToLayer("PlayerLine");
-    static int layerWall = LayerMask.NameToLayer("Wall");
-    static int layerBouncyWall = LayerMask.NameToLayer("BouncyWall");
-    static int layerSmashyWall = LayerMask.NameToLayer("SmashyWall");
-    static int layerCheckpoint = LayerMask.NameToLayer("Checkpoint");
-    static int layerFinishline = LayerMask.NameToLayer("Finishline");
-    static int layerPickup = LayerMask.NameToLayer("Pickup");
+    static int layerPlayerLine;
+    static int layerWall;
+    static int layerBouncyWall;
+    static int layerSmashyWall;
+    static int layerCheckpoint;
+    static int layerFinishline;
+    static int layerPickup;
 
     float reviveCheckTimer;
     int reviveIndex = 0;
@@ -54,6 +54,13 @@ public class Ball : BallAnimation
     protected override void Awake()
     {
         base.Awake();
+        layerPlayerLine = LayerMask.NameToLayer("PlayerLine");
+        layerWall = LayerMask.NameToLayer("Wall");
+        layerBouncyWall = LayerMask.NameToLayer("BouncyWall");
+        layerSmashyWall = LayerMask.NameToLayer("SmashyWall");
+        layerCheckpoint = LayerMask.NameToLayer("Checkpoint");
+        layerFinishline = LayerMask.NameToLayer("Finishline");
+        layerPickup = LayerMask.NameToLayer("Pickup");
         ballRigidBody = GetComponent<Rigidbody2D>();
         ballCollider = GetComponent<CircleCollider2D>();
 
