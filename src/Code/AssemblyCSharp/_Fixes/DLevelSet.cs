@@ -30,7 +30,8 @@ public class DLevelSet
 
         set
         {
-            GameSettings.SetPrefs("Follow_UnlockedTwitter", id);
+            if (value || WasUnlockedViaTwitter)
+                GameSettings.SetPrefs("Follow_UnlockedTwitter", value ? id : string.Empty);
         }
     }
 
@@ -45,7 +46,8 @@ public class DLevelSet
 
         set
         {
-            GameSettings.SetPrefs("Follow_UnlockedFacebook", id);
+            if (value || WasUnlockedViaFacebook)
+                GameSettings.SetPrefs("Follow_UnlockedFacebook", value ? id : string.Empty);
         }
     }
 
@@ -60,7 +62,8 @@ public class DLevelSet
 
         set
         {
-            GameSettings.SetPrefs("Follow_UnlockedYoutube", id);
+            if (value || WasUnlockedViaYoutube)
+                GameSettings.SetPrefs("Follow_UnlockedYoutube", value ? id : string.Empty);
         }
     }
 }
