@@ -54,7 +54,7 @@ public class ProceduralLevel : LevelBase
         var challenge = GetDailyChallengeDifficulty();
         Random.seed = seed;
         this.levelSeed = seed;
-        this.levelLength = Random.Range(challenge.levelLengthMin, challenge.levelLengthMax);
+        this.levelLength = Random.Range(challenge.levelLengthMin, challenge.levelLengthMax + 1);
         this.startDifficulty = challenge.startDifficulty;
         this.endDifficulty = challenge.endDifficulty;
         this.difficultyVariation = challenge.variation;
