@@ -478,7 +478,7 @@ public abstract class LevelCommon : MonoBehaviour
 			case GameType.SetLevel:
 			case GameType.CommunitySetLevel:
 			case GameType.MinimumBounces:
-				Data.Analytics.Restart.LogEvent((long)GetCurrentDistancePercent()*100, System.Enum.GetName(typeof(GameType), this.GameType), string.Empty, CurrentLevel.LevelNum.ToString("000"), logParams);
+				Data.Analytics.Revive.LogEvent((long)GetCurrentDistancePercent()*100, System.Enum.GetName(typeof(GameType), this.GameType), string.Empty, CurrentLevel.LevelNum.ToString("000"), logParams);
 				break;
 			case GameType.Marathon:
 				Data.Analytics.Revive.LogEvent((long)GetCurrentDistancePercent()*100, System.Enum.GetName(typeof(GameType), this.GameType), string.Empty, string.Empty, logParams);
