@@ -1106,13 +1106,13 @@ public abstract class LevelCommon : MonoBehaviour
 	{
 		switch (GameType)
 		{
-			case GameType.SetLevel:
 			case GameType.DailySetLevel:
 				return GetCurrentDistance();
+			case GameType.SetLevel:
 			case GameType.CommunitySetLevel:
 				return ScoreManager.GetDistanceForSetLevel(LevelName);
 			case GameType.Marathon:
-				return GetCurrentDistance();
+				return ScoreManager.GetDistanceForMarathon();
 			case GameType.DailyEndless:
 				return ScoreManager.GetDistanceForDailyEndless();
 		}
