@@ -24,7 +24,8 @@ public static class PlayServicesManager
             return;
         }
 
-        connectedCallback = onConnected;
+        connectedCallback += onConnected;
+        GooglePlayConnection.ActionConnectionResultReceived -= OnConnectionResult;
         GooglePlayConnection.ActionConnectionResultReceived += OnConnectionResult;
         GooglePlayConnection.Connect();
     }
