@@ -202,8 +202,8 @@ public class GameCamera : MonoBehaviour
 	}
 
 	void CalculateClampPos() {
-		clampPosX = clampZone.transform.position.x + clampZone.BoxCollider.offset.x - (clampZone.BoxCollider.size.x * 0.5f);
-		clampNegX = clampZone.transform.position.x + clampZone.BoxCollider.offset.x + (clampZone.BoxCollider.size.x * 0.5f);
+		clampPosX = clampZone.transform.position.x + clampZone.BoxCollider.offset.x + (clampZone.BoxCollider.size.x * 0.5f);
+		clampNegX = clampZone.transform.position.x + clampZone.BoxCollider.offset.x - (clampZone.BoxCollider.size.x * 0.5f);
 		if (clampPosX < clampNegX) {
 			clampPosX = clampNegX = clampPosX + ((clampNegX - clampPosX) * 0.5f);
 		}
@@ -217,8 +217,8 @@ public class GameCamera : MonoBehaviour
 		clampedHor = (clampZone.clampNegativeX && ballPos.x > clampNegX && ((clampZone.clampPositiveX && ballPos.x < clampPosX)));
 		clampedVert = (clampZone.clampNegativeY && ballPos.y > clampNegY && ((clampZone.clampPositiveY && ballPos.y < clampPosY)));
 
-		clampPosX += (cam.orthographicSize * 0.75f) * ((float)Screen.height / (float)Screen.width);
-		clampNegX  -= (cam.orthographicSize * 0.75f) * ((float)Screen.height / (float)Screen.width);
+		clampPosX -= (cam.orthographicSize * 0.75f) * ((float)Screen.height / (float)Screen.width);
+		clampNegX  += (cam.orthographicSize * 0.75f) * ((float)Screen.height / (float)Screen.width);
 		clampPosY -= (cam.orthographicSize * 0.75f);
 		clampNegY += (cam.orthographicSize * 0.75f);
 	}
