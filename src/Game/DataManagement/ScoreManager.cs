@@ -92,6 +92,11 @@ public static class ScoreManager
       total += GetDeathsForMarathon();
       total += GetDeathsForDaily();
       total += GetDeathsForDailyEndless();
+      for (int i = 0; i < Data.CommunityLevels.Length; ++i)
+        total += GetDeathsForSetLevel(Data.CommunityLevels[i].id);
+      for (int i = 0; i < Data.MinimumBounceLevels.Length; ++i)
+        total += GetDeathsForMinBounceLevel(Data.MinimumBounceLevels[i].id);
+      total += GetDeathsForSurvival();
       return total;
     }
   }
@@ -678,8 +683,6 @@ public static class ScoreManager
         GameSettings.DeletePref(("pp_" + id + "_idx") + i.ToString("000"));
         GameSettings.DeletePref("pp_" + id + "_flg" + i.ToString("000"));
       }
-      else
-        break;
     }
     GameSettings.DeletePref("pp_" + id + "_index");
   }

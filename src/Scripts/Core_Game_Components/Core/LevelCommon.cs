@@ -478,7 +478,7 @@ public abstract class LevelCommon : MonoBehaviour
 			case GameType.SetLevel:
 			case GameType.CommunitySetLevel:
 			case GameType.MinimumBounces:
-				Data.Analytics.Restart.LogEvent((long)GetCurrentDistancePercent()*100, System.Enum.GetName(typeof(GameType), this.GameType), string.Empty, CurrentLevel.LevelNum.ToString("000"), logParams);
+				Data.Analytics.Revive.LogEvent((long)GetCurrentDistancePercent()*100, System.Enum.GetName(typeof(GameType), this.GameType), string.Empty, CurrentLevel.LevelNum.ToString("000"), logParams);
 				break;
 			case GameType.Marathon:
 				Data.Analytics.Revive.LogEvent((long)GetCurrentDistancePercent()*100, System.Enum.GetName(typeof(GameType), this.GameType), string.Empty, string.Empty, logParams);
@@ -941,11 +941,14 @@ public abstract class LevelCommon : MonoBehaviour
 		}
 
 		// General Achievements
-		Data.Achievements.Die_5.IncrementAchievement(1);
-		Data.Achievements.Die_50.IncrementAchievement(1);
-		Data.Achievements.Die_100.IncrementAchievement(1);
-		Data.Achievements.Die_1000.IncrementAchievement(1);
-		if (ScoreManager.DistanceSinceRestart < 10.0f)
+		if (didBallDie)
+		{
+			Data.Achievements.Die_5.IncrementAchievement(1);
+			Data.Achievements.Die_50.IncrementAchievement(1);
+			Data.Achievements.Die_100.IncrementAchievement(1);
+			Data.Achievements.Die_1000.IncrementAchievement(1);
+		}
+		if (didBallDie && ScoreManager.DistanceSinceRestart < 10.0f)
 		{
 			Data.Achievements.Under10.IncrementAchievement(1);
 		}
@@ -1103,13 +1106,13 @@ public abstract class LevelCommon : MonoBehaviour
 	{
 		switch (GameType)
 		{
-			case GameType.SetLevel:
 			case GameType.DailySetLevel:
 				return GetCurrentDistance();
+			case GameType.SetLevel:
 			case GameType.CommunitySetLevel:
 				return ScoreManager.GetDistanceForSetLevel(LevelName);
 			case GameType.Marathon:
-				return GetCurrentDistance();
+				return ScoreManager.GetDistanceForMarathon();
 			case GameType.DailyEndless:
 				return ScoreManager.GetDistanceForDailyEndless();
 		}
