@@ -1,9 +1,11 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text.Json;
 using System.Text.RegularExpressions;
 using System.Threading;
+using UnityEngine;
 using Xunit;
 
 /// <summary>Helpers of these job tests: a device's prefs before the game starts, and a player who keeps the
@@ -151,5 +153,27 @@ public class GameEndTests
         }
         string id = Regex.Match(native, @"\[Share\] Share Gif: http://giphy.com/gifs/(\w+)\n\S").Groups[1].Value;
         Assert.Equal(File.ReadAllBytes(gif), File.ReadAllBytes(Path.Combine(Path.GetDirectoryName(gif), "uploads", id + ".gif")));
+    }
+
+    [Fact]
+    public void AfterAFailedUploadTheNextShareUploadsAgain()
+    {
+        using var host = new LocalHost(Prefs.Fresh());
+        host.StartLevel(0);
+        host.Do("touch 900 600", "release", "wait 3");
+        var shared = new StringWriter();
+        TextWriter console = Console.Out;
+        Console.SetOut(shared);
+        string address = WWW.baseAddress;
+        try
+        {
+            WWW.baseAddress = null; // no network: the upload fails
+            host.Do("tap GifPreview.OnPressShareNative", "wait 1");
+            WWW.baseAddress = address;
+            host.Do("tap GifPreview.OnPressShareNative");
+            for (int i = 0; i < 250 && !shared.ToString().Contains("[Share] Share Gif"); i++) { Thread.Sleep(20); host.Do("wait 0.1"); }
+        }
+        finally { Console.SetOut(console); WWW.baseAddress = address; }
+        Assert.Contains("[Share] Share Gif: http://giphy.com/gifs/", shared.ToString());
     }
 }

@@ -371,13 +371,13 @@ public class GifPreview : GifPlayer
 		progressPercent = 1f;
 		progressNeedsUpdating = true;
 		yield return w;
+		giphyUploading = false;
 		if (!string.IsNullOrEmpty(w.error))
 		{
 			Debug.LogError(w.error);
 		}
 		else
 		{
-			giphyUploading = false;
 			string text = (new JSON
 			{
 				serialized = w.text
