@@ -109,6 +109,33 @@ public class GameEndTests
     }
 
     [Fact]
+    public void WhenTheVideoARevivePaysForDoesNotPlayTheRunStillEnds()
+    {
+        using var host = new LocalHost(Player.Prefs(5, ("rateUs_answered", 1)));
+        State s = host.Do("tap HomeScreen.OnClickPlay", "wait 1.2", "tap ModeSelectScreen.OnClickMarathon", "wait 1.5");
+        for (int i = 0; i < 300 && s.Menu == "Game"; i++) // bounces the ball on for a piece, then lets it drop
+        {
+            if (s.Distance < 1 && (s.BallVelocityY <= 0 && s.BallY < -2.5f || s.BallVelocityX == 0 && s.BallVelocityY == 0))
+            {
+                var (x1, y1) = s.ToScreen(s.BallX - 2f, s.BallY - 1f);
+                var (x2, y2) = s.ToScreen(s.BallX + 2f, s.BallY - 1.2f);
+                host.Do(FormattableString.Invariant($"touch {x1} {y1}"), FormattableString.Invariant($"move {x2} {y2}"), "release");
+            }
+            s = host.Do("wait 0.1");
+        }
+        Assert.Equal("REVIVE", host.Do("wait 1")["rewardText"]);
+        host.Do("tap GameEndAdsScreen.OnClickWatchAds", "wait 1.5");
+
+        // Offline at the next death: the video is not shown and no reward comes.
+        NetworkReachability reachability = Application.internetReachability;
+        Application.internetReachability = NetworkReachability.NotReachable;
+        try { s = host.Do("touch 1200 700", "release", "wait 5"); }
+        finally { Application.internetReachability = reachability; }
+        Assert.Equal("GameEnd", s.Menu);
+        Assert.False(MonoSingleton<UIScreenManager>.Instance.IsInputLocked);
+    }
+
+    [Fact]
     public void AnInterstitialWaitsForEnoughDeathsDistanceAndTime()
     {
         using var game = new Game(Player.Prefs(5, ("rateUs_answered", 1)));

@@ -50,6 +50,7 @@ public class GameEndAdsScreen : UIScreenBase
             UIScreenManager.LockUIInput(true);
             AudioManager.Instance.PauseMusic(true);
             AdsManager.ShowSupersonicReward(Main.OnRewardVideoOpen, OnRewardVideoClicked);
+            StartCoroutine(RewardCallbackBrokenCheck());
             LevelCommon.CurrentLevel.revived = false;
         }
         else
@@ -211,6 +212,8 @@ public class GameEndAdsScreen : UIScreenBase
 
             if (UIScreenManager.CurrentMenu == UIMenus.GameEndAds && !UIScreenManager.Transitioning)
             {
+                UIScreenManager.LockUIInput(false);
+
                 if (ShowDoubleCoinsReward || ShowReviveReward)
                 {
                     UIScreenManager.ReloadCurrentScreen();
