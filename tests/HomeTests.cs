@@ -1,3 +1,5 @@
+using System.Reflection;
+using UnityEngine;
 using Xunit;
 
 public class HomeTests
@@ -30,5 +32,28 @@ public class HomeTests
         Assert.Equal("LevelSelect", game.Show().Menu);
         Assert.Equal("ModeSelect", new State(game.Do("key escape", "wait 1.2", "show")).Menu);
         Assert.Equal("Home", new State(game.Do("key escape", "wait 1.2", "show")).Menu);
+    }
+
+    [Fact]
+    public void ATweenSetToFlipPlaysItsOtherWayFromItsStart()
+    {
+        UnityHost.Reset();
+        var target = (RectTransform)new GameObject("Panel", typeof(RectTransform), typeof(CanvasGroup)).transform;
+        var fade = new UITweener_CanvasGroup();
+        var slide = new UITweener_Position();
+        const BindingFlags field = BindingFlags.Instance | BindingFlags.NonPublic;
+        typeof(UITweener).GetField("flipReverse", field).SetValue(fade, true);
+        typeof(UITweener).GetField("flipReverse", field).SetValue(slide, true);
+        typeof(UITweener_Position).GetField("isScreenTransition", field).SetValue(slide, false);
+        typeof(UITweener_Position).GetField("offset", field).SetValue(slide, new Vector2(100, 0));
+        fade.Init(target);
+        slide.Init(target);
+
+        // Begun forward, both play backward: the fade from full, the slide back to where the panel stands.
+        fade.Begin();
+        slide.Begin();
+        Assert.Equal(1f, target.GetComponent<CanvasGroup>().alpha);
+        for (int i = 0; i < 60; i++) { UnityHost.Step(); fade.Update(); slide.Update(); }
+        Assert.Equal((0f, Vector2.zero), (target.GetComponent<CanvasGroup>().alpha, target.anchoredPosition));
     }
 }

@@ -37,7 +37,7 @@ public class UITweener_CanvasGroup : UITweener
             return;
         }
 
-        if (reverse)
+        if (isReverse)
         {
             canvasGroup.alpha = alphaTo;
         }

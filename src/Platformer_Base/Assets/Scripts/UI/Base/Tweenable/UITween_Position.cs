@@ -59,17 +59,17 @@ public class UITweener_Position : UITweener
 
         if (!isScreenTransition)
         {
-            tweenPos = reverse ? originalPosition - offset : originalPosition;
+            tweenPos = isReverse ? originalPosition - offset : originalPosition;
             tweenOffset = offset;
         }
         else if (TweenableElement.screenBackDirection)
         {
-            tweenPos = reverse ? originalPosition : originalPosition + offset;
+            tweenPos = isReverse ? originalPosition : originalPosition + offset;
             tweenOffset = -offset;
         }
         else
         {
-            tweenPos = reverse ? originalPosition : originalPosition - offset;
+            tweenPos = isReverse ? originalPosition : originalPosition - offset;
             tweenOffset = offset;
         }
 
