@@ -41,19 +41,22 @@ public class HomeTests
         var target = (RectTransform)new GameObject("Panel", typeof(RectTransform), typeof(CanvasGroup)).transform;
         var fade = new UITweener_CanvasGroup();
         var slide = new UITweener_Position();
+        var grow = new UITweener_Scale(); // from 2 to 1
         const BindingFlags field = BindingFlags.Instance | BindingFlags.NonPublic;
-        typeof(UITweener).GetField("flipReverse", field).SetValue(fade, true);
-        typeof(UITweener).GetField("flipReverse", field).SetValue(slide, true);
+        foreach (UITweener tween in new UITweener[] { fade, slide, grow }) typeof(UITweener).GetField("flipReverse", field).SetValue(tween, true);
         typeof(UITweener_Position).GetField("isScreenTransition", field).SetValue(slide, false);
+        typeof(UITweener_Scale).GetField("isScreenTransition", field).SetValue(grow, false);
         typeof(UITweener_Position).GetField("offset", field).SetValue(slide, new Vector2(100, 0));
         fade.Init(target);
         slide.Init(target);
+        grow.Init(target);
 
-        // Begun forward, both play backward: the fade from full, the slide back to where the panel stands.
+        // Begun forward, all play backward: the fade from full, the slide back to where the panel stands, the scale to 2.
         fade.Begin();
         slide.Begin();
+        grow.Begin();
         Assert.Equal(1f, target.GetComponent<CanvasGroup>().alpha);
-        for (int i = 0; i < 60; i++) { UnityHost.Step(); fade.Update(); slide.Update(); }
-        Assert.Equal((0f, Vector2.zero), (target.GetComponent<CanvasGroup>().alpha, target.anchoredPosition));
+        for (int i = 0; i < 60; i++) { UnityHost.Step(); fade.Update(); slide.Update(); grow.Update(); }
+        Assert.Equal((0f, Vector2.zero, 2f), (target.GetComponent<CanvasGroup>().alpha, target.anchoredPosition, target.localScale.x));
     }
 }

@@ -53,17 +53,17 @@ public class UITweener_Scale : UITweener
 
         if (!isScreenTransition)
         {
-            tweenScale = reverse ? scaleFrom - scaleOffset : scaleFrom;
+            tweenScale = isReverse ? scaleFrom - scaleOffset : scaleFrom;
             tweenOffset = scaleOffset;
         }
         else if (TweenableElement.screenBackDirection)
         {
-            tweenScale = reverse ? scaleFrom : scaleFrom + scaleOffset;
+            tweenScale = isReverse ? scaleFrom : scaleFrom + scaleOffset;
             tweenOffset = -scaleOffset;
         }
         else
         {
-            tweenScale = reverse ? scaleFrom : scaleFrom - scaleOffset;
+            tweenScale = isReverse ? scaleFrom : scaleFrom - scaleOffset;
             tweenOffset = scaleOffset;
         }
 
