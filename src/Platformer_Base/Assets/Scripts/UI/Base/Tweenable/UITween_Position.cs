@@ -59,8 +59,8 @@ public class UITweener_Position : UITweener
 
         if (!isScreenTransition)
         {
-            tweenPos = isReverse ? originalPosition - offset : originalPosition;
-            tweenOffset = offset;
+            tweenPos = isReverse ? originalPosition + offset : originalPosition;
+            tweenOffset = isReverse ? -offset : offset;
         }
         else if (TweenableElement.screenBackDirection)
         {

@@ -53,8 +53,8 @@ public class UITweener_Scale : UITweener
 
         if (!isScreenTransition)
         {
-            tweenScale = isReverse ? scaleFrom - scaleOffset : scaleFrom;
-            tweenOffset = scaleOffset;
+            tweenScale = isReverse ? scaleFrom + scaleOffset : scaleFrom;
+            tweenOffset = isReverse ? -scaleOffset : scaleOffset;
         }
         else if (TweenableElement.screenBackDirection)
         {
