@@ -58,6 +58,7 @@ public class UITweener
     {
         target = _target;
         curve = Data.Curves[animationCurveID].GetCurve(animationCurveName);
+        initialised = true;
     }
 
     public virtual void Begin( float _delay = 0, bool reverse = false)
