@@ -141,7 +141,7 @@ public class UIScreenManager : MonoSingleton<UIScreenManager>
     {
         #region KEYBOARD INPUT
         //ESC BUTTON - BACK
-        if (!Transitioning)
+        if (!Transitioning && !IsInputLocked)
         {
             //Back
             if (Input.GetKeyDown(KeyCode.Escape))
