@@ -62,7 +62,7 @@ public class UnpauseTimer : MonoBehaviour
 		scale = 1.0f + Data.Curves.UnpauseTimer.GetCurve("ScaleIn").Evaluate(timerNorm / Data.Curves.UnpauseTimer.inDuration);
 		(isEven ? timer2 : timer1).transform.localScale = Vector3.one * scale;
 
-		scale = Data.Curves.UnpauseTimer.GetCurve("ScaleOut").Evaluate(timerNorm / Data.Curves.UnpauseTimer.inDuration);
+		scale = Data.Curves.UnpauseTimer.GetCurve("ScaleOut").Evaluate(timerNorm / Data.Curves.UnpauseTimer.outDuration);
 		(isEven ? timer1 : timer2).transform.localScale = Vector3.one * scale;
 
 
