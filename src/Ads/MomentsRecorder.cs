@@ -55,15 +55,14 @@ public class MomentsRecorder : MonoSingleton<MomentsRecorder> {
     }
 
     public static void SaveRecording(string filename, Action<int, string> onFileSaveComplete = null, Action<int, float> onFileSaveProgressUpdated = null, Action onPreprocessComplete = null) {
-        Instance.fileSavedCallback = onFileSaveComplete;
-        Instance.fileSaveProgressCallback = onFileSaveProgressUpdated;
-        Instance.preprocessingCompleteCallback = onPreprocessComplete;
-
         if (Instance.recorder.State == RecorderState.PreProcessing) {
             Debug.LogError("Preprocessing in progress");
         } else if (Instance.isSaving) {
             Debug.LogError("Saving already in progress");
         } else {
+            Instance.fileSavedCallback = onFileSaveComplete;
+            Instance.fileSaveProgressCallback = onFileSaveProgressUpdated;
+            Instance.preprocessingCompleteCallback = onPreprocessComplete;
             Instance.isSaving = true;
             if (filename == null) {
                 Instance.recorder.Save();
