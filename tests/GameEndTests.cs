@@ -109,6 +109,20 @@ public class GameEndTests
     }
 
     [Fact]
+    public void LeavingARevivedRunPlaysItsVideoOnceAndTheNextRunOffersARevive()
+    {
+        using var game = new Game(Player.Prefs(5, ("rateUs_answered", 1)));
+        Player.Endless(game);
+        Player.Fly(game, 1);
+        Assert.Equal("REVIVE", Player.Drop(game)["rewardText"]);
+        game.Do("tap GameEndAdsScreen.OnClickWatchAds", "wait 1.5", "tap GameScreen.PauseButtonClicked", "tap GameScreen.ReturnToLevelSelectClicked", "wait 1.5");
+        game.Do("tap ModeSelectScreen.OnClickMarathon", "wait 1.5");
+        Player.Fly(game, 1);
+        Assert.Equal("REVIVE", Player.Drop(game)["rewardText"]);
+        Assert.Equal(1, Player.Count(Player.WaitFor(game, "[Ads] rewarded video watched"), "[Ads] rewarded video watched"));
+    }
+
+    [Fact]
     public void WhenTheVideoARevivePaysForDoesNotPlayTheRunStillEnds()
     {
         using var host = new LocalHost(Player.Prefs(5, ("rateUs_answered", 1)));

@@ -5,7 +5,7 @@ using UnityEngine;
 
 public class GameEndAdsScreen : UIScreenBase
 {
-    public static bool NeedToShowReviveVideo { get; private set; }
+    public static bool NeedToShowReviveVideo { get; set; }
 
     [SerializeField] private GameObject uiContainer;
     [SerializeField] private TextMeshProUGUI rewardText;

@@ -299,6 +299,7 @@ public class GameScreen : UIScreenBase
 
         if (GameEndAdsScreen.NeedToShowReviveVideo)
         {
+            GameEndAdsScreen.NeedToShowReviveVideo = false;
             AdsManager.ShowSupersonicReward(Main.OnRewardVideoOpen, null);
         }
 
