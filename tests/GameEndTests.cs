@@ -1,9 +1,11 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text.Json;
 using System.Text.RegularExpressions;
 using System.Threading;
+using UnityEngine;
 using Xunit;
 
 /// <summary>Helpers of these job tests: a device's prefs before the game starts, and a player who keeps the
@@ -107,6 +109,47 @@ public class GameEndTests
     }
 
     [Fact]
+    public void LeavingARevivedRunPlaysItsVideoOnceAndTheNextRunOffersARevive()
+    {
+        using var game = new Game(Player.Prefs(5, ("rateUs_answered", 1)));
+        Player.Endless(game);
+        Player.Fly(game, 1);
+        Assert.Equal("REVIVE", Player.Drop(game)["rewardText"]);
+        game.Do("tap GameEndAdsScreen.OnClickWatchAds", "wait 1.5", "tap GameScreen.PauseButtonClicked", "tap GameScreen.ReturnToLevelSelectClicked", "wait 1.5");
+        game.Do("tap ModeSelectScreen.OnClickMarathon", "wait 1.5");
+        Player.Fly(game, 1);
+        Assert.Equal("REVIVE", Player.Drop(game)["rewardText"]);
+        Assert.Equal(1, Player.Count(Player.WaitFor(game, "[Ads] rewarded video watched"), "[Ads] rewarded video watched"));
+    }
+
+    [Fact]
+    public void WhenTheVideoARevivePaysForDoesNotPlayTheRunStillEnds()
+    {
+        using var host = new LocalHost(Player.Prefs(5, ("rateUs_answered", 1)));
+        State s = host.Do("tap HomeScreen.OnClickPlay", "wait 1.2", "tap ModeSelectScreen.OnClickMarathon", "wait 1.5");
+        for (int i = 0; i < 300 && s.Menu == "Game"; i++) // bounces the ball on for a piece, then lets it drop
+        {
+            if (s.Distance < 1 && (s.BallVelocityY <= 0 && s.BallY < -2.5f || s.BallVelocityX == 0 && s.BallVelocityY == 0))
+            {
+                var (x1, y1) = s.ToScreen(s.BallX - 2f, s.BallY - 1f);
+                var (x2, y2) = s.ToScreen(s.BallX + 2f, s.BallY - 1.2f);
+                host.Do(FormattableString.Invariant($"touch {x1} {y1}"), FormattableString.Invariant($"move {x2} {y2}"), "release");
+            }
+            s = host.Do("wait 0.1");
+        }
+        Assert.Equal("REVIVE", host.Do("wait 1")["rewardText"]);
+        host.Do("tap GameEndAdsScreen.OnClickWatchAds", "wait 1.5");
+
+        // Offline at the next death: the video is not shown and no reward comes.
+        NetworkReachability reachability = Application.internetReachability;
+        Application.internetReachability = NetworkReachability.NotReachable;
+        try { s = host.Do("touch 1200 700", "release", "wait 5"); }
+        finally { Application.internetReachability = reachability; }
+        Assert.Equal("GameEnd", s.Menu);
+        Assert.False(MonoSingleton<UIScreenManager>.Instance.IsInputLocked);
+    }
+
+    [Fact]
     public void AnInterstitialWaitsForEnoughDeathsDistanceAndTime()
     {
         using var game = new Game(Player.Prefs(5, ("rateUs_answered", 1)));
@@ -151,5 +194,27 @@ public class GameEndTests
         }
         string id = Regex.Match(native, @"\[Share\] Share Gif: http://giphy.com/gifs/(\w+)\n\S").Groups[1].Value;
         Assert.Equal(File.ReadAllBytes(gif), File.ReadAllBytes(Path.Combine(Path.GetDirectoryName(gif), "uploads", id + ".gif")));
+    }
+
+    [Fact]
+    public void AfterAFailedUploadTheNextShareUploadsAgain()
+    {
+        using var host = new LocalHost(Prefs.Fresh());
+        host.StartLevel(0);
+        host.Do("touch 900 600", "release", "wait 3");
+        var shared = new StringWriter();
+        TextWriter console = Console.Out;
+        Console.SetOut(shared);
+        string address = WWW.baseAddress;
+        try
+        {
+            WWW.baseAddress = null; // no network: the upload fails
+            host.Do("tap GifPreview.OnPressShareNative", "wait 1");
+            WWW.baseAddress = address;
+            host.Do("tap GifPreview.OnPressShareNative");
+            for (int i = 0; i < 250 && !shared.ToString().Contains("[Share] Share Gif"); i++) { Thread.Sleep(20); host.Do("wait 0.1"); }
+        }
+        finally { Console.SetOut(console); WWW.baseAddress = address; }
+        Assert.Contains("[Share] Share Gif: http://giphy.com/gifs/", shared.ToString());
     }
 }

@@ -5,7 +5,7 @@ using UnityEngine;
 
 public class GameEndAdsScreen : UIScreenBase
 {
-    public static bool NeedToShowReviveVideo { get; private set; }
+    public static bool NeedToShowReviveVideo { get; set; }
 
     [SerializeField] private GameObject uiContainer;
     [SerializeField] private TextMeshProUGUI rewardText;
@@ -50,6 +50,7 @@ public class GameEndAdsScreen : UIScreenBase
             UIScreenManager.LockUIInput(true);
             AudioManager.Instance.PauseMusic(true);
             AdsManager.ShowSupersonicReward(Main.OnRewardVideoOpen, OnRewardVideoClicked);
+            StartCoroutine(RewardCallbackBrokenCheck());
             LevelCommon.CurrentLevel.revived = false;
         }
         else
@@ -211,6 +212,8 @@ public class GameEndAdsScreen : UIScreenBase
 
             if (UIScreenManager.CurrentMenu == UIMenus.GameEndAds && !UIScreenManager.Transitioning)
             {
+                UIScreenManager.LockUIInput(false);
+
                 if (ShowDoubleCoinsReward || ShowReviveReward)
                 {
                     UIScreenManager.ReloadCurrentScreen();
