@@ -92,8 +92,6 @@ public static class ScoreManager
       total += GetDeathsForMarathon();
       total += GetDeathsForDaily();
       total += GetDeathsForDailyEndless();
-      for (int i = 0; i < Data.CommunityLevels.Length; ++i)
-        total += GetDeathsForSetLevel(Data.CommunityLevels[i].id);
       for (int i = 0; i < Data.MinimumBounceLevels.Length; ++i)
         total += GetDeathsForMinBounceLevel(Data.MinimumBounceLevels[i].id);
       total += GetDeathsForSurvival();
