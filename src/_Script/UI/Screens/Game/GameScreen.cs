@@ -386,17 +386,17 @@ public class GameScreen : UIScreenBase
         LoadLeaderboardBestScore();
 
         Dictionary<int, string> data = new Dictionary<int, string>();
-        data.Add(2, Enum.GetName(typeof(GameType), LevelCommon.CurrentLevel.GameType));
-        data.Add(3, LevelCommon.CurrentLevel.LevelName);
+        data.Add((int)Params.GameType, Enum.GetName(typeof(GameType), LevelCommon.CurrentLevel.GameType));
+        data.Add((int)Params.Level, LevelCommon.CurrentLevel.LevelName);
         if (LevelCommon.CurrentLevel.GameType == GameType.DailyEndless || LevelCommon.CurrentLevel.GameType == GameType.DailySetLevel)
         {
-            data.Add(4, StringHelpers.FormatTimeDDMMYY(UnbiasedTime.Instance.Now()));
+            data.Add((int)Params.LevelCount, StringHelpers.FormatTimeDDMMYY(UnbiasedTime.Instance.Now()));
         }
         else
         {
-            data.Add(4, LevelCommon.CurrentLevel.LevelNum.ToString());
+            data.Add((int)Params.LevelCount, LevelCommon.CurrentLevel.LevelNum.ToString());
         }
-        data.Add(5, LevelCommon.CurrentLevel.GetCurrentDistance().ToString());
+        data.Add((int)Params.Distance, LevelCommon.CurrentLevel.GetCurrentDistance().ToString());
         if (UIScreenManager.LastMenu == UIMenus.GameEnd)
         {
             Data.Analytics.Screen_LevelRestart.LogScreen(data);
@@ -662,17 +662,17 @@ public class GameScreen : UIScreenBase
         ShowPauseScreen(true, false);
 
         Dictionary<int, string> data = new Dictionary<int, string>();
-        data.Add(2, Enum.GetName(typeof(GameType), LevelCommon.CurrentLevel.GameType));
-        data.Add(3, LevelCommon.CurrentLevel.LevelName);
+        data.Add((int)Params.GameType, Enum.GetName(typeof(GameType), LevelCommon.CurrentLevel.GameType));
+        data.Add((int)Params.Level, LevelCommon.CurrentLevel.LevelName);
         if (LevelCommon.CurrentLevel.GameType == GameType.DailyEndless || LevelCommon.CurrentLevel.GameType == GameType.DailySetLevel)
         {
-            data.Add(4, StringHelpers.FormatTimeDDMMYY(UnbiasedTime.Instance.Now()));
+            data.Add((int)Params.LevelCount, StringHelpers.FormatTimeDDMMYY(UnbiasedTime.Instance.Now()));
         }
         else
         {
-            data.Add(4, LevelCommon.CurrentLevel.LevelNum.ToString());
+            data.Add((int)Params.LevelCount, LevelCommon.CurrentLevel.LevelNum.ToString());
         }
-        data.Add(5, LevelCommon.CurrentLevel.GetCurrentDistance().ToString());
+        data.Add((int)Params.Distance, LevelCommon.CurrentLevel.GetCurrentDistance().ToString());
         Data.Analytics.Pause.LogEvent(0, Enum.GetName(typeof(GameType), LevelCommon.CurrentLevel.GameType), string.Empty, LevelCommon.CurrentLevel.LevelNum.ToString("000"), data);
     }
 
