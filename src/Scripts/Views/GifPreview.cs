@@ -164,18 +164,18 @@ public class GifPreview : GifPlayer
 		}
 
 		Dictionary<int, string> eventParams = new Dictionary<int, string>();
-		eventParams.Add(2, System.Enum.GetName(typeof(GameType), LevelCommon.CurrentLevel.GameType));
-		eventParams.Add(3, LevelCommon.CurrentLevel.LevelName);
+		eventParams.Add((int)Params.GameType, System.Enum.GetName(typeof(GameType), LevelCommon.CurrentLevel.GameType));
+		eventParams.Add((int)Params.Level, LevelCommon.CurrentLevel.LevelName);
 		if (LevelCommon.CurrentLevel.GameType == GameType.DailyEndless || LevelCommon.CurrentLevel.GameType == GameType.DailySetLevel)
 		{
-			eventParams.Add(4, StringHelpers.FormatTimeDDMMYY(UnbiasedTime.Instance.Now()));
+			eventParams.Add((int)Params.LevelCount, StringHelpers.FormatTimeDDMMYY(UnbiasedTime.Instance.Now()));
 		}
 		else
 		{
-			eventParams.Add(4, LevelCommon.CurrentLevel.LevelNum.ToString());
+			eventParams.Add((int)Params.LevelCount, LevelCommon.CurrentLevel.LevelNum.ToString());
 		}
 
-		eventParams.Add(5, LevelCommon.CurrentLevel.GetCurrentDistance().ToString());
+		eventParams.Add((int)Params.Distance, LevelCommon.CurrentLevel.GetCurrentDistance().ToString());
 		Data.Analytics.Gif.LogEvent(0L, System.Enum.GetName(typeof(GameType), LevelCommon.CurrentLevel.GameType), string.Empty, "Enabled", eventParams);
 	}
 
@@ -184,18 +184,18 @@ public class GifPreview : GifPlayer
 		GameSettings.GifRecording = false;
 		SetRecordingEnabled(enabled: false);
 		Dictionary<int, string> eventParams = new Dictionary<int, string>();
-		eventParams.Add(2, System.Enum.GetName(typeof(GameType), LevelCommon.CurrentLevel.GameType));
-		eventParams.Add(3, LevelCommon.CurrentLevel.LevelName);
+		eventParams.Add((int)Params.GameType, System.Enum.GetName(typeof(GameType), LevelCommon.CurrentLevel.GameType));
+		eventParams.Add((int)Params.Level, LevelCommon.CurrentLevel.LevelName);
 		if (LevelCommon.CurrentLevel.GameType == GameType.DailyEndless || LevelCommon.CurrentLevel.GameType == GameType.DailySetLevel)
 		{
-			eventParams.Add(4, StringHelpers.FormatTimeDDMMYY(UnbiasedTime.Instance.Now()));
+			eventParams.Add((int)Params.LevelCount, StringHelpers.FormatTimeDDMMYY(UnbiasedTime.Instance.Now()));
 		}
 		else
 		{
-			eventParams.Add(4, LevelCommon.CurrentLevel.LevelNum.ToString());
+			eventParams.Add((int)Params.LevelCount, LevelCommon.CurrentLevel.LevelNum.ToString());
 		}
 
-		eventParams.Add(5, LevelCommon.CurrentLevel.GetCurrentDistance().ToString());
+		eventParams.Add((int)Params.Distance, LevelCommon.CurrentLevel.GetCurrentDistance().ToString());
 		Data.Analytics.Gif.LogEvent(0L, System.Enum.GetName(typeof(GameType), LevelCommon.CurrentLevel.GameType), string.Empty, "Disabled", eventParams);
 	}
 
@@ -204,18 +204,18 @@ public class GifPreview : GifPlayer
 		shareType = SharingType.Native;
 		RequestPermissionOrProceed();
 		Dictionary<int, string> eventParams = new Dictionary<int, string>();
-		eventParams.Add(2, System.Enum.GetName(typeof(GameType), LevelCommon.CurrentLevel.GameType));
-		eventParams.Add(3, LevelCommon.CurrentLevel.LevelName);
+		eventParams.Add((int)Params.GameType, System.Enum.GetName(typeof(GameType), LevelCommon.CurrentLevel.GameType));
+		eventParams.Add((int)Params.Level, LevelCommon.CurrentLevel.LevelName);
 		if (LevelCommon.CurrentLevel.GameType == GameType.DailyEndless || LevelCommon.CurrentLevel.GameType == GameType.DailySetLevel)
 		{
-			eventParams.Add(4, StringHelpers.FormatTimeDDMMYY(UnbiasedTime.Instance.Now()));
+			eventParams.Add((int)Params.LevelCount, StringHelpers.FormatTimeDDMMYY(UnbiasedTime.Instance.Now()));
 		}
 		else
 		{
-			eventParams.Add(4, LevelCommon.CurrentLevel.LevelNum.ToString());
+			eventParams.Add((int)Params.LevelCount, LevelCommon.CurrentLevel.LevelNum.ToString());
 		}
 
-		eventParams.Add(5, LevelCommon.CurrentLevel.GetCurrentDistance().ToString());
+		eventParams.Add((int)Params.Distance, LevelCommon.CurrentLevel.GetCurrentDistance().ToString());
 		Data.Analytics.Share_Native.LogEvent(0L, System.Enum.GetName(typeof(GameType), LevelCommon.CurrentLevel.GameType), string.Empty, string.Empty, eventParams);
 	}
 
@@ -224,18 +224,18 @@ public class GifPreview : GifPlayer
 		shareType = SharingType.Twitter;
 		RequestPermissionOrProceed();
 		Dictionary<int, string> eventParams = new Dictionary<int, string>();
-		eventParams.Add(2, System.Enum.GetName(typeof(GameType), LevelCommon.CurrentLevel.GameType));
-		eventParams.Add(3, LevelCommon.CurrentLevel.LevelName);
+		eventParams.Add((int)Params.GameType, System.Enum.GetName(typeof(GameType), LevelCommon.CurrentLevel.GameType));
+		eventParams.Add((int)Params.Level, LevelCommon.CurrentLevel.LevelName);
 		if (LevelCommon.CurrentLevel.GameType == GameType.DailyEndless || LevelCommon.CurrentLevel.GameType == GameType.DailySetLevel)
 		{
-			eventParams.Add(4, StringHelpers.FormatTimeDDMMYY(UnbiasedTime.Instance.Now()));
+			eventParams.Add((int)Params.LevelCount, StringHelpers.FormatTimeDDMMYY(UnbiasedTime.Instance.Now()));
 		}
 		else
 		{
-			eventParams.Add(4, LevelCommon.CurrentLevel.LevelNum.ToString());
+			eventParams.Add((int)Params.LevelCount, LevelCommon.CurrentLevel.LevelNum.ToString());
 		}
 
-		eventParams.Add(5, LevelCommon.CurrentLevel.GetCurrentDistance().ToString());
+		eventParams.Add((int)Params.Distance, LevelCommon.CurrentLevel.GetCurrentDistance().ToString());
 		Data.Analytics.Share_Twitter.LogEvent(0L, System.Enum.GetName(typeof(GameType), LevelCommon.CurrentLevel.GameType), string.Empty, string.Empty, eventParams);
 	}
 
@@ -244,18 +244,18 @@ public class GifPreview : GifPlayer
 		shareType = SharingType.Facebook;
 		RequestPermissionOrProceed();
 		Dictionary<int, string> eventParams = new Dictionary<int, string>();
-		eventParams.Add(2, System.Enum.GetName(typeof(GameType), LevelCommon.CurrentLevel.GameType));
-		eventParams.Add(3, LevelCommon.CurrentLevel.LevelName);
+		eventParams.Add((int)Params.GameType, System.Enum.GetName(typeof(GameType), LevelCommon.CurrentLevel.GameType));
+		eventParams.Add((int)Params.Level, LevelCommon.CurrentLevel.LevelName);
 		if (LevelCommon.CurrentLevel.GameType == GameType.DailyEndless || LevelCommon.CurrentLevel.GameType == GameType.DailySetLevel)
 		{
-			eventParams.Add(4, StringHelpers.FormatTimeDDMMYY(UnbiasedTime.Instance.Now()));
+			eventParams.Add((int)Params.LevelCount, StringHelpers.FormatTimeDDMMYY(UnbiasedTime.Instance.Now()));
 		}
 		else
 		{
-			eventParams.Add(4, LevelCommon.CurrentLevel.LevelNum.ToString());
+			eventParams.Add((int)Params.LevelCount, LevelCommon.CurrentLevel.LevelNum.ToString());
 		}
 
-		eventParams.Add(5, LevelCommon.CurrentLevel.GetCurrentDistance().ToString());
+		eventParams.Add((int)Params.Distance, LevelCommon.CurrentLevel.GetCurrentDistance().ToString());
 		Data.Analytics.Share_Facebook.LogEvent(0L, System.Enum.GetName(typeof(GameType), LevelCommon.CurrentLevel.GameType), string.Empty, string.Empty, eventParams);
 	}
 
