@@ -338,16 +338,16 @@ public class GifPreview : GifPlayer
 		progressCaption.text = Data.Copy.shareGif_uploading.GetCopy(DTranslation.Language).ToUpper();
 		ResetProgressDisplay(visible: true);
 		giphyImage.enabled = true;
-		WWWForm wWWForm = new WWWForm();
-		wWWForm.AddField("api_key", "YOUR_GIPHY_API_KEY");
-		wWWForm.AddField("username", "zentatix");
-		wWWForm.AddField("tags", "OneMoreBounce, ZentaTix");
+		WWWForm form = new WWWForm();
+		form.AddField("api_key", "YOUR_GIPHY_API_KEY");
+		form.AddField("username", "zentatix");
+		form.AddField("tags", "OneMoreBounce, ZentaTix");
 		byte[] data = System.IO.File.ReadAllBytes(filename);
-		wWWForm.AddBinaryData("file", data);
+		form.AddBinaryData("file", data);
 		giphyUploading = true;
 		progressPercent = 0f;
 		bool fakeProgress = false;
-		WWW w = new WWW("http://upload.giphy.com/v1/gifs", wWWForm);
+		WWW w = new WWW("http://upload.giphy.com/v1/gifs", form);
 		while (!w.isDone)
 		{
 			if (w.uploadProgress == 1f && progressPercent == 0f)
