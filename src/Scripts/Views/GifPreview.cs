@@ -378,12 +378,12 @@ public class GifPreview : GifPlayer
 		}
 		else
 		{
-			string text = (new JSON
+			string gifId = (new JSON
 			{
 				serialized = w.text
 			}.ToJSON("data")).ToString("id");
-			Debug.Log("Giphy uploaded: " + text);
-			giphyUploadedUrl = text;
+			Debug.Log("Giphy uploaded: " + gifId);
+			giphyUploadedUrl = gifId;
 			switch (shareType)
 			{
 			case SharingType.Twitter:
@@ -405,14 +405,14 @@ public class GifPreview : GifPlayer
 
 	private void PostGiphyToNative()
 	{
-		string text = "http://giphy.com/gifs/" + giphyUploadedUrl;
-		AndroidSocialGate.StartShareIntent("Share Gif", text + "\n" + GifPlayer.ShareMessage(), string.Empty);
+		string gifUrl = "http://giphy.com/gifs/" + giphyUploadedUrl;
+		AndroidSocialGate.StartShareIntent("Share Gif", gifUrl + "\n" + GifPlayer.ShareMessage(), string.Empty);
 	}
 
 	private void PostGiphyToTwitter()
 	{
-		string text = "http://giphy.com/gifs/" + giphyUploadedUrl;
-		AndroidSocialGate.StartShareIntent("Share Gif", text + "\n" + GifPlayer.ShareMessage(), "twi");
+		string gifUrl = "http://giphy.com/gifs/" + giphyUploadedUrl;
+		AndroidSocialGate.StartShareIntent("Share Gif", gifUrl + "\n" + GifPlayer.ShareMessage(), "twi");
 	}
 
 	private void PostGiphyToFacebook()
@@ -441,8 +441,8 @@ public class GifPreview : GifPlayer
 
 	private void ShareViaFacebook()
 	{
-		string text = "http://giphy.com/gifs/" + giphyUploadedUrl;
-		Facebook.Unity.FB.ShareLink(new System.Uri(text), text, text, new System.Uri(text), null);
+		string gifUrl = "http://giphy.com/gifs/" + giphyUploadedUrl;
+		Facebook.Unity.FB.ShareLink(new System.Uri(gifUrl), gifUrl, gifUrl, new System.Uri(gifUrl), null);
 		Data.Achievements.ShareSocial.UnlockAchievement();
 	}
 }
