@@ -44,7 +44,7 @@ public class GifPreview : GifPlayer
 
 	private bool giphyUploading;
 
-	private string giphyUploadedUrl;
+	private string giphyUploadedId;
 
 	public override void PlayGif()
 	{
@@ -71,7 +71,7 @@ public class GifPreview : GifPlayer
 		}
 
 		giphyUploading = false;
-		giphyUploadedUrl = null;
+		giphyUploadedId = null;
 	}
 
 	protected override void Update()
@@ -312,7 +312,7 @@ public class GifPreview : GifPlayer
 			return;
 		}
 
-		if (string.IsNullOrEmpty(giphyUploadedUrl))
+		if (string.IsNullOrEmpty(giphyUploadedId))
 		{
 			giphyUpload = this.StartCoroutine(GiphyUpload(gifPath));
 			return;
@@ -383,7 +383,7 @@ public class GifPreview : GifPlayer
 				serialized = w.text
 			}.ToJSON("data")).ToString("id");
 			Debug.Log("Giphy uploaded: " + gifId);
-			giphyUploadedUrl = gifId;
+			giphyUploadedId = gifId;
 			switch (shareType)
 			{
 			case SharingType.Twitter:
@@ -405,13 +405,13 @@ public class GifPreview : GifPlayer
 
 	private void PostGiphyToNative()
 	{
-		string gifUrl = "http://giphy.com/gifs/" + giphyUploadedUrl;
+		string gifUrl = "http://giphy.com/gifs/" + giphyUploadedId;
 		AndroidSocialGate.StartShareIntent("Share Gif", gifUrl + "\n" + GifPlayer.ShareMessage(), string.Empty);
 	}
 
 	private void PostGiphyToTwitter()
 	{
-		string gifUrl = "http://giphy.com/gifs/" + giphyUploadedUrl;
+		string gifUrl = "http://giphy.com/gifs/" + giphyUploadedId;
 		AndroidSocialGate.StartShareIntent("Share Gif", gifUrl + "\n" + GifPlayer.ShareMessage(), "twi");
 	}
 
@@ -441,7 +441,7 @@ public class GifPreview : GifPlayer
 
 	private void ShareViaFacebook()
 	{
-		string gifUrl = "http://giphy.com/gifs/" + giphyUploadedUrl;
+		string gifUrl = "http://giphy.com/gifs/" + giphyUploadedId;
 		Facebook.Unity.FB.ShareLink(new System.Uri(gifUrl), gifUrl, gifUrl, new System.Uri(gifUrl), null);
 		Data.Achievements.ShareSocial.UnlockAchievement();
 	}
