@@ -49,7 +49,7 @@ public class GameEndAdsScreen : UIScreenBase
 
             UIScreenManager.LockUIInput(true);
             AudioManager.Instance.PauseMusic(true);
-            AdsManager.ShowSupersonicReward(Main.OnRewardVideoOpen, OnRewardVideoClicked);
+            AdsManager.ShowSupersonicReward(Main.OnRewardVideoOpen, OnRewardVideoCompleted);
             StartCoroutine(RewardCallbackBrokenCheck());
             LevelCommon.CurrentLevel.revived = false;
         }
@@ -191,7 +191,7 @@ public class GameEndAdsScreen : UIScreenBase
 
         UIScreenManager.LockUIInput(true);
         AudioManager.Instance.PauseMusic(true);
-        AdsManager.ShowSupersonicReward(OnRewardVideoOpen, OnRewardVideoClicked);
+        AdsManager.ShowSupersonicReward(OnRewardVideoOpen, OnRewardVideoCompleted);
         StartCoroutine(RewardCallbackBrokenCheck());
     }
 
@@ -228,7 +228,7 @@ public class GameEndAdsScreen : UIScreenBase
 
     public TweenableElement flashDiamond;
 
-    private void OnRewardVideoClicked(int rewardAmount)
+    private void OnRewardVideoCompleted(int rewardAmount)
     {
         UIScreenManager.LockUIInput(false);
 
