@@ -95,10 +95,10 @@ public class FooterBar : MonoSingleton<FooterBar>
 		extraInfoRoot.SetActive(value);
 		if (value)
 		{
-			int num = Data.SetLevels.Length;
+			int totalSetLevels = Data.SetLevels.Length;
 			int totalCompletedSetLevels = ScoreManager.GetTotalCompletedSetLevels();
 			int perfectLevelCount = ScoreManager.GetPerfectLevelCount();
-			completedLevelText.text = $"{totalCompletedSetLevels}/{num}";
+			completedLevelText.text = $"{totalCompletedSetLevels}/{totalSetLevels}";
 			perfectLevelText.text = perfectLevelCount.ToString();
 		}
 	}
