@@ -40,7 +40,7 @@ public class GifPlayer : MonoBehaviour
 		if (Playing)
 		{
 			frameCounter += Time.unscaledDeltaTime * frameSpeed;
-			if (frameCounter > (float)frame)
+			if (frameCounter > frame)
 			{
 				frame = (int)frameCounter + 1;
 				if (frame >= frameTextures.Length || frameTextures[frame] == null)
