@@ -72,12 +72,12 @@ public class GifPlayer : MonoBehaviour
 
 	protected static string ShareMessage()
 	{
-		int num = Random.Range(0, Data.ShareText.Length);
-		if (string.IsNullOrEmpty(Data.ShareText[num].shareSuffix))
+		int index = Random.Range(0, Data.ShareText.Length);
+		if (string.IsNullOrEmpty(Data.ShareText[index].shareSuffix))
 		{
-			return Data.ShareText[num].shareString.Replace("~", Data.ShareText[0].shareSuffix);
+			return Data.ShareText[index].shareString.Replace("~", Data.ShareText[0].shareSuffix);
 		}
 
-		return Data.ShareText[num].shareString.Replace("~", Data.ShareText[num].shareSuffix);
+		return Data.ShareText[index].shareString.Replace("~", Data.ShareText[index].shareSuffix);
 	}
 }
