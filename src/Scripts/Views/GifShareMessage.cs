@@ -19,9 +19,9 @@ public class GifShareMessage : GifPlayer
 	private void Start()
 	{
 		base.transform.localScale = Vector3.one;
-		RectTransform component = GetComponent<RectTransform>();
-		component.offsetMax = (component.offsetMin = Vector2.zero);
-		gifPreview.sizeDelta = new Vector2(300f * (component.rect.width / component.rect.height), 300f);
+		RectTransform rectTransform = GetComponent<RectTransform>();
+		rectTransform.offsetMax = (rectTransform.offsetMin = Vector2.zero);
+		gifPreview.sizeDelta = new Vector2(300f * (rectTransform.rect.width / rectTransform.rect.height), 300f);
 		PlayGif();
 		shareText.text = GifPlayer.ShareMessage();
 		UpdateCharacterCount();
