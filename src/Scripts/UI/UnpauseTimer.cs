@@ -24,14 +24,14 @@ public class UnpauseTimer : MonoBehaviour
 		col = timer1.color;
 	}
 
-	public void UpdatePauseTimer(float f)
+	public void UpdatePauseTimer(float timeRemaining)
 	{
-		if (f < 0.0f)
+		if (timeRemaining < 0.0f)
 			return;
 
-		if (f > lastTime || f < timeVal - 1.0f)
+		if (timeRemaining > lastTime || timeRemaining < timeVal - 1.0f)
 		{
-			timeVal = Mathf.FloorToInt(f) + 1;
+			timeVal = Mathf.FloorToInt(timeRemaining) + 1;
 			isEven = timeVal % 2 == 0;
 
 			if (timeVal == 3)
@@ -50,7 +50,7 @@ public class UnpauseTimer : MonoBehaviour
 			}
 		}
 
-		timerNorm = 1.0f - (f % 1.0f);
+		timerNorm = 1.0f - (timeRemaining % 1.0f);
 
 		col.a = Data.Curves.UnpauseTimer.GetCurve("AlphaIn").Evaluate(timerNorm / Data.Curves.UnpauseTimer.inDuration);
 		(isEven ? timer2 : timer1).color = col;
@@ -66,7 +66,7 @@ public class UnpauseTimer : MonoBehaviour
 		(isEven ? timer1 : timer2).transform.localScale = Vector3.one * scale;
 
 
-		lastTime = f;
+		lastTime = timeRemaining;
 
 
 		if (panelFadeIn)
