@@ -63,7 +63,7 @@ public class LevelSelectScreen : UIScreenBase
             LevelSetGrid thisLevelGrid = null;
 
             float containerWidth = 370f;
-            float lockedPanelXOffset = 0f;
+            float buttonTweenDelay = 0f;
             DLevelSet.eSetType lastSet = DLevelSet.eSetType.Normal;
 
             int gridCount = 0;
@@ -81,12 +81,12 @@ public class LevelSelectScreen : UIScreenBase
                 }
 
                 //creat this button
-                CreateLevelButton(thisLevelGrid, i, Data.SetLevels[i], Data.LevelSets[gridID], lockedPanelXOffset);
+                CreateLevelButton(thisLevelGrid, i, Data.SetLevels[i], Data.LevelSets[gridID], buttonTweenDelay);
 
                 //increment the button delay (first 24 buttons only)
                 if (i < 24)
                 {
-                    lockedPanelXOffset += .025f;
+                    buttonTweenDelay += .025f;
                 }
             }
 
@@ -106,12 +106,12 @@ public class LevelSelectScreen : UIScreenBase
                 }
 
                 //creat this button
-                CreateCommunityLevelButton(thisLevelGrid, i, Data.CommunityLevels[i], Data.LevelSets[gridID], lockedPanelXOffset);
+                CreateCommunityLevelButton(thisLevelGrid, i, Data.CommunityLevels[i], Data.LevelSets[gridID], buttonTweenDelay);
 
                 //increment the button delay (first 24 buttons only)
                 if (i < 24)
                 {
-                    lockedPanelXOffset += .025f;
+                    buttonTweenDelay += .025f;
                 }
             }
 
