@@ -12,7 +12,7 @@ public class LanguageScreen : UIScreenBase
         base.Init();
 
         //store reference to all of the language label text components
-        languageLabels = new TextMeshProUGUI[11];
+        languageLabels = new TextMeshProUGUI[(int)DTranslation.eLanguage.LENGTH];
 
         TextMeshProUGUI[] labelText = GetComponentsInChildren<TextMeshProUGUI>();
         for (int i = 0; i < labelText.Length; i++)
@@ -24,7 +24,7 @@ public class LanguageScreen : UIScreenBase
             DTranslation.eLanguage thisLanguage = (DTranslation.eLanguage)Enum.Parse(typeof(DTranslation.eLanguage), labelText[i].text);
 
             //put this text component in the languageLabels array in the appropriate spot
-            if ((int)thisLanguage >= 0 && (int)thisLanguage < 11)
+            if ((int)thisLanguage >= 0 && (int)thisLanguage < (int)DTranslation.eLanguage.LENGTH)
             {
                 languageLabels[(int)thisLanguage] = labelText[i];
 
