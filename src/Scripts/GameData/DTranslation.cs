@@ -68,11 +68,7 @@ public class DTranslation
     {
         if (language == eLanguage.None) //User has never played 
         {
-            SystemLanguage localisedLanguage = SystemLanguage.English;
-
-            localisedLanguage = Application.systemLanguage;
-
-            switch (localisedLanguage)
+            switch (Application.systemLanguage)
             {
                 case SystemLanguage.Spanish:
                     Language = eLanguage.es;
