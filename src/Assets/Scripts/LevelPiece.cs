@@ -159,7 +159,7 @@ public class LevelPiece : MonoBehaviour
                 {
                     continue;
                 }
-                livePickups[i] = (Pickup)Instantiate(MonoSingleton<Assets>.Instance.coinPickup);
+                livePickups[i] = Instantiate(MonoSingleton<Assets>.Instance.coinPickup);
                 livePickups[i].transform.SetParent(pickups[i]);
                 livePickups[i].transform.localPosition = Vector3.zero;
                 livePickups[i].transform.localScale = Vector3.one;
