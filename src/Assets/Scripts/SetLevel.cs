@@ -98,7 +98,7 @@ public class SetLevel : LevelBase
                 if (!setLevelPickupPoints[i].collected)
                 {
                     setLevelPickupPoints[i].instance =
-                        (Pickup)Instantiate(ScoreManager.IsCollectedForSetLevel(LevelName, i) ? MonoSingleton<Assets>.Instance.coinPickup_Collected : MonoSingleton<Assets>.Instance.coinPickup);
+                        Instantiate(ScoreManager.IsCollectedForSetLevel(LevelName, i) ? MonoSingleton<Assets>.Instance.coinPickup_Collected : MonoSingleton<Assets>.Instance.coinPickup);
                     setLevelPickupPoints[i].instance.transform.SetParent(piece.transform);
                     setLevelPickupPoints[i].instance.transform.localPosition = Vector2.Scale(setLevelPickupPoints[i].localPos, piece.transform.localScale);
                     setLevelPickupPoints[i].instance.transform.localScale = Vector3.one;
