@@ -26,7 +26,7 @@ public class SurvivalLevel : LevelCommon
         obstacles = new SurvivalObstacle[MonoSingleton<Assets>.Instance.survivalObstacles.Length];
         for (int i = 0; i < obstacles.Length; i++)
         {
-            obstacles[i] = (SurvivalObstacle)Instantiate(MonoSingleton<Assets>.Instance.survivalObstacles[i]);
+            obstacles[i] = Instantiate(MonoSingleton<Assets>.Instance.survivalObstacles[i]);
             obstacles[i].transform.SetParent(obstaclesContainer);
             obstacles[i].transform.localPosition = Vector3.zero;
             obstacles[i].transform.localScale = Vector3.one;
