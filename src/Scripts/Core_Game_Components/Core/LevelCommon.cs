@@ -161,17 +161,17 @@ public abstract class LevelCommon : MonoBehaviour
 
 	public static void LoadSurvivalMode()
 	{
-		LevelCommon level = LoadLevel(MonoSingleton<Assets>.Instance.survivalLevelPrefab, "Survival");
+		LoadLevel(MonoSingleton<Assets>.Instance.survivalLevelPrefab, "Survival");
 	}
 
 	public static void LoadSwitchingMode()
 	{
-		LevelCommon level = LoadLevel(MonoSingleton<Assets>.Instance.switchingLevelPrefab, "Switching");
+		LoadLevel(MonoSingleton<Assets>.Instance.switchingLevelPrefab, "Switching");
 	}
 
 	public static void LoadColorMatchMode()
 	{
-		LevelCommon level = LoadLevel(MonoSingleton<Assets>.Instance.colorMatchLevelPrefab, "ColorMatch");
+		LoadLevel(MonoSingleton<Assets>.Instance.colorMatchLevelPrefab, "ColorMatch");
 	}
 
 	public static void UnloadLevel()
