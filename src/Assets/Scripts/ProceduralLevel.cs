@@ -88,7 +88,7 @@ public class ProceduralLevel : LevelBase
     {
         reachedNewCheckpoint = false;
         GameType = GameType.Marathon;
-        this.levelSeed = -314159265;
+        this.levelSeed = MonoSingleton<Assets>.Instance.marathonPiecesData.Seed;
         this.levelLength = -1; // infinite
         this.startDifficulty = 5;
         this.difficultyVariation = 1;
