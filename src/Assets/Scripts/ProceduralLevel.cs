@@ -289,10 +289,10 @@ public class ProceduralLevel : LevelBase
             activeObstaclesCount++; // At least one obstacle will be chosen
             for (int i = 0; i < activeObstaclesCount; i++)
             {
-                int r = Random.Range(0, piece.ObstaclesCount);
-                if ((flags & (1 << r)) == 0)
+                int obstacleIndex = Random.Range(0, piece.ObstaclesCount);
+                if ((flags & (1 << obstacleIndex)) == 0)
                 {
-                    flags += 1 << (r & 31);
+                    flags += 1 << (obstacleIndex & 31);
                     obstaclesCount++;
                     if (obstaclesCount >= activeObstaclesCount)
                     {
