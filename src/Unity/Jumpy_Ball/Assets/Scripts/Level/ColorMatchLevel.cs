@@ -20,14 +20,14 @@ public class ColorMatchLevel : SwitchingLevel
 	{
 		ClearColors();
 
-		ColorWallColors c = (ColorWallColors)Random.Range(0, 7);
-		int initialColor = Random.Range(0, 4);
-		int sequenceLength = Random.Range(0, 4);
-		int win = Mathf.Clamp(difficulty - 4, 0, 4);
+		ColorWallColors safeColor = (ColorWallColors)Random.Range(0, 7);
+		int safeWall = Random.Range(0, 4);
+		int safePiece = Random.Range(0, 4);
+		int safeFromPiece = Mathf.Clamp(difficulty - 4, 0, 4);
 
 		for (int i = 0; i < walls.Length; i++)
 		{
-			walls[i].SetColor(initialColor, sequenceLength, win, c);
+			walls[i].SetColor(safeWall, safePiece, safeFromPiece, safeColor);
 		}
 
 		if (this.ballSprites == null) {
@@ -41,7 +41,7 @@ public class ColorMatchLevel : SwitchingLevel
 				}
 			}
 		}
-		var newColor = ColorWall.WallColorToColor(c);
+		var newColor = ColorWall.WallColorToColor(safeColor);
 		for (int i = 0; i < this.ballSprites.Count; i++) {
 			this.ballSprites[i].color = newColor;
 		}
