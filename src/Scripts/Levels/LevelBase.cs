@@ -414,10 +414,10 @@ public abstract class LevelBase : LevelCommon
 		// Add the finish line for the end piece
 		if (pieceIndex >= 0 && pieceIndex == levelPiecesCount)
 		{
-			Finishline line = Instantiate(Assets.Instance.finishlinePrefab);
-			line.transform.SetParent(piece.transform);
-			line.transform.position = piece.EndPoint;
-			line.Reset();
+			Finishline finishline = Instantiate(Assets.Instance.finishlinePrefab);
+			finishline.transform.SetParent(piece.transform);
+			finishline.transform.position = piece.EndPoint;
+			finishline.Reset();
 		}
 	}
 
