@@ -62,7 +62,7 @@ namespace Example
             assets.proceduralLevelPrefab = Obj("ProceduralLevel", prefabs).AddComponent<ProceduralLevel>();
             assets.marathonPiecesData = new MarathonModePieces { name = "MarathonPieces" };
             Set(assets.marathonPiecesData, "levelPieces", new LevelPiece[0]);
-            assets.survivalLevelPrefab = Survival(prefabs, assets);
+            assets.survivalLevelPrefab = Survival(prefabs);
             assets.survivalObstacles = new[] { SurvivalObstacle("SawHorizontal", prefabs, new Vector2(-9, 0), new Vector2(9, 0)),
                                                SurvivalObstacle("SawVertical", prefabs, new Vector2(0, -6), new Vector2(0, 6)) };
             assets.switchingLevelPrefab = Arena<SwitchingLevel, SwitchingWall>("SwitchingLevel", prefabs, assets);
@@ -208,7 +208,7 @@ namespace Example
             return ball;
         }
 
-        static SurvivalLevel Survival(Transform parent, Assets assets)
+        static SurvivalLevel Survival(Transform parent)
         {
             SurvivalLevel level = Obj("SurvivalLevel", parent).AddComponent<SurvivalLevel>();
             Set(level, "deathPointsContainer", Obj("DeathPoints", level.transform).transform);
