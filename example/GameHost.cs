@@ -46,7 +46,7 @@ namespace Example
             {
                 switch (words[0])
                 {
-                    case "tap": return Tap(words[1], words.Length > 2 ? int.Parse(words[2]) : (int?)null);
+                    case "tap": return Tap(words[1], words.Length > 2 ? int.Parse(words[2]) : null);
                     case "touch": UnityHost.Touch(F(words[1]), F(words[2])); UnityHost.Step(); return "";
                     case "move": UnityHost.Move(F(words[1]), F(words[2])); UnityHost.Step(); return "";
                     case "release": UnityHost.Release(); UnityHost.Step(); return "";
