@@ -81,7 +81,7 @@ public class GameEndTests
     [Fact]
     public void AfterADeathARewardedVideoRevivesTheRunAndAnotherDoublesItsCoins()
     {
-        using var game = new Game(Player.Prefs(5, ("rateUs_answered", 1)));
+        using var game = new Game(Player.Prefs(GameSettings.LevelsToUnlockMarathon, ("rateUs_answered", 1)));
         Player.Endless(game);
         Player.Fly(game, 0, coins: 5);
         State dead = Player.Drop(game);
@@ -111,7 +111,7 @@ public class GameEndTests
     [Fact]
     public void LeavingARevivedRunPlaysItsVideoOnceAndTheNextRunOffersARevive()
     {
-        using var game = new Game(Player.Prefs(5, ("rateUs_answered", 1)));
+        using var game = new Game(Player.Prefs(GameSettings.LevelsToUnlockMarathon, ("rateUs_answered", 1)));
         Player.Endless(game);
         Player.Fly(game, 1);
         Assert.Equal("REVIVE", Player.Drop(game)["rewardText"]);
@@ -125,7 +125,7 @@ public class GameEndTests
     [Fact]
     public void WhenTheVideoARevivePaysForDoesNotPlayTheRunStillEnds()
     {
-        using var host = new LocalHost(Player.Prefs(5, ("rateUs_answered", 1)));
+        using var host = new LocalHost(Player.Prefs(GameSettings.LevelsToUnlockMarathon, ("rateUs_answered", 1)));
         State s = host.Do("tap HomeScreen.OnClickPlay", "wait 1.2", "tap ModeSelectScreen.OnClickMarathon", "wait 1.5");
         for (int i = 0; i < 300 && s.Menu == "Game"; i++) // bounces the ball on for a piece, then lets it drop
         {
@@ -152,7 +152,7 @@ public class GameEndTests
     [Fact]
     public void AnInterstitialWaitsForEnoughDeathsDistanceAndTime()
     {
-        using var game = new Game(Player.Prefs(5, ("rateUs_answered", 1)));
+        using var game = new Game(Player.Prefs(GameSettings.LevelsToUnlockMarathon, ("rateUs_answered", 1)));
         Player.Endless(game);
         int ends = 0;
         int Interstitials(bool far)

@@ -42,7 +42,7 @@ public class StatsTests
     [Fact]
     public void AnEndlessRunUnlocksItsDistanceAchievementAndPostsTheBestDistance()
     {
-        using var game = new Game(Player.Prefs(5, ("rateUs_answered", 1)));
+        using var game = new Game(Player.Prefs(GameSettings.LevelsToUnlockMarathon, ("rateUs_answered", 1)));
         Assert.Null(Player.Endless(game)["bestScorePlayerText"]);   // nothing on the leaderboard yet
         Player.Fly(game, 5.2f);
         if (Player.Drop(game).Menu == "GameEndAds") game.Do("tap GameEndAdsScreen.OnClickIgnore", "wait 1.5");
