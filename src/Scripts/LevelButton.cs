@@ -176,12 +176,12 @@ public abstract class LevelButton : TweenButton
 			}
 			SetActive(progressContainer, value: true);
 			SetActive(crownIcon.gameObject, value: false);
-			bool flag = ScoreManager.IsCollectedForSetLevel(levelData.id, 0);
-			bool flag2 = ScoreManager.IsCollectedForSetLevel(levelData.id, 1);
-			bool flag3 = ScoreManager.IsCollectedForSetLevel(levelData.id, 2);
-			progressIcons[0].sprite = (flag ? completeProgressSprite : incompleteProgressSprite);
-			progressIcons[1].sprite = (flag2 ? completeProgressSprite : incompleteProgressSprite);
-			progressIcons[2].sprite = (flag3 ? completeProgressSprite : incompleteProgressSprite);
+			bool juiceCollected = ScoreManager.IsCollectedForSetLevel(levelData.id, PickupType.Juice);
+			bool starCollected = ScoreManager.IsCollectedForSetLevel(levelData.id, PickupType.Star);
+			bool waterDropletCollected = ScoreManager.IsCollectedForSetLevel(levelData.id, PickupType.WaterDroplet);
+			progressIcons[0].sprite = (juiceCollected ? completeProgressSprite : incompleteProgressSprite);
+			progressIcons[1].sprite = (starCollected ? completeProgressSprite : incompleteProgressSprite);
+			progressIcons[2].sprite = (waterDropletCollected ? completeProgressSprite : incompleteProgressSprite);
 		}
 	}
 
