@@ -70,28 +70,28 @@ public class CustomiseButton : TweenButton
 
 	public void RefreshButton()
 	{
-		bool flag = true;
-		bool flag2 = false;
+		bool isLocked = true;
+		bool hasSpecialUnlock = false;
 		if (buttonType == CustomiseButtonType.Character)
 		{
-			flag2 = !string.IsNullOrEmpty(character.specialUnlockID);
-			if (flag2 && character.isUnlockedViaSpecialUnlock)
+			hasSpecialUnlock = !string.IsNullOrEmpty(character.specialUnlockID);
+			if (hasSpecialUnlock && character.isUnlockedViaSpecialUnlock)
 			{
-				flag = false;
+				isLocked = false;
 			}
-			else if (!flag2 && GameSettings.CheckCharacterUnlocked(character))
+			else if (!hasSpecialUnlock && GameSettings.CheckCharacterUnlocked(character))
 			{
-				flag = false;
+				isLocked = false;
 			}
 		}
 		else if (GameSettings.CheckThemeUnlocked(theme))
 		{
-			flag = false;
+			isLocked = false;
 		}
-		bool flag3 = GameSettings.UnlockPoints > 0;
-		lockedRoot.SetActive(flag && !flag3);
-		unlockableRoot.SetActive(flag && flag3);
-		unlockedRoot.SetActive(!flag);
+		bool hasUnlockPoints = GameSettings.UnlockPoints > 0;
+		lockedRoot.SetActive(isLocked && !hasUnlockPoints);
+		unlockableRoot.SetActive(isLocked && hasUnlockPoints);
+		unlockedRoot.SetActive(!isLocked);
 	}
 
 	public void OnClick()
