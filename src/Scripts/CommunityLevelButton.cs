@@ -74,31 +74,31 @@ public class CommunityLevelButton : LevelButton
 	{
 		base.SetLocked();
 		bgImage.color = DTheme.Current.GetColorForTheme(DTheme.ThemeElement.ui_communityLevelComplete2);
-		long num = 0L;
+		long progress = 0L;
 		switch (communityLevel.unlockType)
 		{
 		case DCommunityLevel.eUnlockType.CommunityBounces:
 			unlockTypeText.text = Data.Copy.common_bounces.copy;
-			num = GameSettings.GlobalBounces;
+			progress = GameSettings.GlobalBounces;
 			break;
 		case DCommunityLevel.eUnlockType.CommunityPickups:
 			unlockTypeText.text = Data.Copy.common_pickups.copy;
-			num = GameSettings.GlobalPickups;
+			progress = GameSettings.GlobalPickups;
 			break;
 		case DCommunityLevel.eUnlockType.CommunityDeaths:
 			unlockTypeText.text = Data.Copy.common_deaths.copy;
-			num = GameSettings.GlobalDeaths;
+			progress = GameSettings.GlobalDeaths;
 			break;
 		case DCommunityLevel.eUnlockType.CommunityDistance:
 			unlockTypeText.text = Data.Copy.common_distance.copy;
-			num = GameSettings.GlobalDistance;
+			progress = GameSettings.GlobalDistance;
 			break;
 		default:
 			unlockTypeText.text = "ERROR: Something went wrong";
 			break;
 		}
-		unlockProgressText.text = num.ToString("#,##0") + "/" + communityLevel.unlockCost.ToString("#,##0");
-		unlockProgressBar.fillAmount = (float)num / (float)communityLevel.unlockCost;
+		unlockProgressText.text = progress.ToString("#,##0") + "/" + communityLevel.unlockCost.ToString("#,##0");
+		unlockProgressBar.fillAmount = (float)progress / (float)communityLevel.unlockCost;
 	}
 
 	protected override void SetUnplayed()
