@@ -80,23 +80,23 @@ public class LevelSetLockedPanel : MonoBehaviour
 
 	private void RefreshButtons(bool twitterUnlocked, bool facebookUnlocked, bool youtubeUnlocked)
 	{
-		int num = (twitterUnlocked ? 0 : 1) + (facebookUnlocked ? 0 : 1) + (youtubeUnlocked ? 0 : 1);
-		if (num == lastCount)
+		int buttonCount = (twitterUnlocked ? 0 : 1) + (facebookUnlocked ? 0 : 1) + (youtubeUnlocked ? 0 : 1);
+		if (buttonCount == lastCount)
 		{
 			return;
 		}
-		lastCount = num;
+		lastCount = buttonCount;
 		int index = 0;
-		if (SetButtonEnabled(twitterButton, twitterLike, !twitterUnlocked, index, num))
+		if (SetButtonEnabled(twitterButton, twitterLike, !twitterUnlocked, index, buttonCount))
 		{
 			index++;
 		}
-		if (SetButtonEnabled(facebookButton, facebookLike, !facebookUnlocked, index, num))
+		if (SetButtonEnabled(facebookButton, facebookLike, !facebookUnlocked, index, buttonCount))
 		{
 			index++;
 		}
-		SetButtonEnabled(youtubeButton, youtubeLike, !youtubeUnlocked, index, num);
-		switch (num)
+		SetButtonEnabled(youtubeButton, youtubeLike, !youtubeUnlocked, index, buttonCount);
+		switch (buttonCount)
 		{
 		case 3:
 			or1.enabled = true;
@@ -114,10 +114,10 @@ public class LevelSetLockedPanel : MonoBehaviour
 			or2.enabled = false;
 			break;
 		}
-		if (num > 0 != bgBottom.gameObject.activeSelf)
+		if (buttonCount > 0 != bgBottom.gameObject.activeSelf)
 		{
-			bgBottom.gameObject.SetActive(num > 0);
-			if (num > 0)
+			bgBottom.gameObject.SetActive(buttonCount > 0);
+			if (buttonCount > 0)
 			{
 				bgTop.anchoredPosition = Vector2.zero;
 				return;
