@@ -237,8 +237,7 @@ public class SwitchingLevel : LevelCommon {
 
     protected override void ConvertPickupsToCoins(bool didWin)
     {
-        int CoinsCount = GameSettings.CoinsCollected + ScoreManager.CurrentCoins;
-        GameSettings.CoinsCollected = CoinsCount;
+        GameSettings.CoinsCollected += ScoreManager.CurrentCoins;
     }
 
     public override float GetTotalDistance()
