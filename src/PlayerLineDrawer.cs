@@ -128,8 +128,7 @@ public class PlayerLineDrawer : MonoBehaviour
             currentPos = cam.ScreenToWorldPoint(currentScreenPos);
             currentPos.z = 0f;
 
-            Vector3 t = currentPos - touchPos;
-            float lmag = t.magnitude;
+            float lmag = (currentPos - touchPos).magnitude;
 
             if (lmag > 12.5f)
             {                
