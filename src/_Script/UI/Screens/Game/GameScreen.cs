@@ -440,7 +440,7 @@ public class GameScreen : UIScreenBase
         else if (LevelCommon.CurrentLevel.GameType == GameType.CommunitySetLevel)
         {
             displaySetLevelTimer = false;
-            levelDistance = (LevelCommon.CurrentLevel.GetTotalDistance() - distanceSubtraction); ;
+            levelDistance = (LevelCommon.CurrentLevel.GetTotalDistance() - distanceSubtraction);
             RefreshPickups();
             returnToMenuImage.sprite = levelsSprite;
         }
@@ -546,9 +546,9 @@ public class GameScreen : UIScreenBase
 
     void RefreshPickups()
     {
-        gotPickup1 = ScoreManager.IsCollectedForSetLevel(LevelCommon.CurrentLevel.LevelName, 0);
-        gotPickup2 = ScoreManager.IsCollectedForSetLevel(LevelCommon.CurrentLevel.LevelName, 1);
-        gotPickup3 = ScoreManager.IsCollectedForSetLevel(LevelCommon.CurrentLevel.LevelName, 2);
+        gotPickup1 = ScoreManager.IsCollectedForSetLevel(LevelCommon.CurrentLevel.LevelName, PickupType.Juice);
+        gotPickup2 = ScoreManager.IsCollectedForSetLevel(LevelCommon.CurrentLevel.LevelName, PickupType.Star);
+        gotPickup3 = ScoreManager.IsCollectedForSetLevel(LevelCommon.CurrentLevel.LevelName, PickupType.WaterDroplet);
         PickupCollected(gotPickup1, gotPickup2, gotPickup3);
     }
 
@@ -595,14 +595,14 @@ public class GameScreen : UIScreenBase
         obtainedPickups[2].SetActive(got3);
     }
 
-    public void SetUnpauseTimer(float f)
+    public void SetUnpauseTimer(float timeRemaining)
     {
         if (!unpauseTimer.gameObject.activeSelf)
         {
             unpauseTimer.gameObject.SetActive(true);
         }
 
-        unpauseTimer.UpdatePauseTimer(f);
+        unpauseTimer.UpdatePauseTimer(timeRemaining);
     }
 
     public void HideUnpauseTimer()
