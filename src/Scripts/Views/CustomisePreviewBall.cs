@@ -81,7 +81,7 @@ public class CustomisePreviewBall : MonoBehaviour
 				Vector3 movement = ball.transform.position - lastPos;
 				if (ball.rotateWithVelocity)
 				{
-					float z = Mathf.MoveTowardsAngle(ball.transform.localEulerAngles.z, Mathf.Atan2(0f - movement.y, 0f - movement.x) * 57.29578f + ball.velocityRotateOffset, 750f * Timers.GameDT);
+					float z = Mathf.MoveTowardsAngle(ball.transform.localEulerAngles.z, Mathf.Atan2(0f - movement.y, 0f - movement.x) * Mathf.Rad2Deg + ball.velocityRotateOffset, 750f * Timers.GameDT);
 					ball.transform.localEulerAngles = new Vector3(0f, 0f, z);
 				}
 
