@@ -43,14 +43,19 @@ public class GP_LeaderboardResult
     public bool IsSucceeded;
 }
 
-public enum GP_TimeSpan { ALL_TIME, TODAY }
+public enum GPBoardTimeSpan { ALL_TIME, TODAY }
 
-public enum GP_CollectionType { GLOBAL, FRIENDS }
+public enum GPCollectionType { GLOBAL, FRIENDS }
+
+public class GooglePlayerTemplate
+{
+    public string name;
+}
 
 public class GPScore
 {
-    public string PlayerName;
-    public long Score;
+    public GooglePlayerTemplate Player;
+    public long LongScore;
 }
 
 public class GooglePlayManager
@@ -74,12 +79,12 @@ public class GooglePlayManager
     }
 
     /// <summary>The best score on the board in the time span, or null when there is none or the player is signed out.</summary>
-    public GPScore GetTopScore(string leaderboardId, GP_TimeSpan span, GP_CollectionType collection)
+    public GPScore GetTopScore(string leaderboardId, GPBoardTimeSpan span, GPCollectionType collection)
     {
         DateTime today = UnbiasedTime.Instance.Now().Date;
-        List<long> board = scores.Where(s => s.leaderboardId == leaderboardId && (span == GP_TimeSpan.ALL_TIME || s.day == today)).Select(s => s.score).ToList();
+        List<long> board = scores.Where(s => s.leaderboardId == leaderboardId && (span == GPBoardTimeSpan.ALL_TIME || s.day == today)).Select(s => s.score).ToList();
         if (!Connected || board.Count == 0) return null;
-        return new GPScore { PlayerName = playerName, Score = smallerIsBetter.Contains(leaderboardId) ? board.Min() : board.Max() };
+        return new GPScore { Player = new GooglePlayerTemplate { name = playerName }, LongScore = smallerIsBetter.Contains(leaderboardId) ? board.Min() : board.Max() };
     }
 
     public void UnlockAchievementById(string achievementId)
@@ -96,10 +101,10 @@ public class GooglePlayManager
 
     public void ShowAchievementsUI() { Console.WriteLine("[Play services] achievements: " + string.Join(", ", unlockedAchievements)); }
     public void ShowLeaderBoardsUI() { Console.WriteLine("[Play services] leaderboards"); }
-    public void ShowLeaderBoardById(string leaderboardId, GP_TimeSpan span)
+    public void ShowLeaderBoardById(string leaderboardId, GPBoardTimeSpan span)
     {
-        GPScore top = GetTopScore(leaderboardId, span, GP_CollectionType.GLOBAL);
-        Console.WriteLine("[Play services] leaderboard " + leaderboardId + ": " + (top == null ? "no score" : top.PlayerName + " " + top.Score));
+        GPScore top = GetTopScore(leaderboardId, span, GPCollectionType.GLOBAL);
+        Console.WriteLine("[Play services] leaderboard " + leaderboardId + ": " + (top == null ? "no score" : top.Player.name + " " + top.LongScore));
     }
 }
 

@@ -60,7 +60,7 @@ public static class PlayServicesManager
         if (!IsConnected && !connectIfNeeded)
             return;
 
-        Connect(success => { if (success) GooglePlayManager.Instance.ShowLeaderBoardById(leaderboardId, daily ? GP_TimeSpan.TODAY : GP_TimeSpan.ALL_TIME); });
+        Connect(success => { if (success) GooglePlayManager.Instance.ShowLeaderBoardById(leaderboardId, daily ? GPBoardTimeSpan.TODAY : GPBoardTimeSpan.ALL_TIME); });
     }
 
     public static void GetTopScore(Action<string, long> gotTopScore, string leaderboardId, bool daily, bool friendsOnly)
@@ -68,11 +68,11 @@ public static class PlayServicesManager
         if (gotTopScore == null)
             return;
 
-        GPScore top = GooglePlayManager.Instance.GetTopScore(leaderboardId, daily ? GP_TimeSpan.TODAY : GP_TimeSpan.ALL_TIME,
-            friendsOnly ? GP_CollectionType.FRIENDS : GP_CollectionType.GLOBAL);
+        GPScore top = GooglePlayManager.Instance.GetTopScore(leaderboardId, daily ? GPBoardTimeSpan.TODAY : GPBoardTimeSpan.ALL_TIME,
+            friendsOnly ? GPCollectionType.FRIENDS : GPCollectionType.GLOBAL);
         if (top == null)
             gotTopScore(null, -1);
         else
-            gotTopScore(top.PlayerName, top.Score);
+            gotTopScore(top.Player.name, top.LongScore);
     }
 }
