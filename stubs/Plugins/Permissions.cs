@@ -1,5 +1,6 @@
 // Stand-in for the Android native permissions plugin (PermissionsManager, AN_ManifestPermission and the
-// SA.Android.Manifest names): asking prints the system prompt, and the player allows it.
+// SA.Android.Manifest names; AN_MenifestPermissionMethods is the plugin's own spelling): asking prints the system
+// prompt, and the player allows it.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -7,17 +8,14 @@ using UnityEngine;
 public enum AN_ManifestPermission { WRITE_EXTERNAL_STORAGE, READ_EXTERNAL_STORAGE }
 public enum AN_PermissionState { GRANTED, DENIED }
 
-public static class AN_ManifestPermissionMethods
+public static class AN_MenifestPermissionMethods
 {
-    public static string GetFullName(this AN_ManifestPermission permission) => SA.Android.Manifest.AN_PermissionNames.Get(permission);
+    public static string GetFullName(this AN_ManifestPermission permission) => "android.permission." + permission;
 }
 
 namespace SA.Android.Manifest
 {
-    public static class AN_PermissionNames
-    {
-        public static string Get(AN_ManifestPermission permission) => "android.permission." + permission;
-    }
+    public enum AMM_ManifestPermission { WRITE_EXTERNAL_STORAGE, READ_EXTERNAL_STORAGE }
 }
 
 public class AN_GrantPermissionsResult
